@@ -388,7 +388,7 @@ namespace dlgOffset
         /// <summary>
         /// 获取批量导入输入文件夹
         /// </summary>
-        private void btnInputFolder_Click(object sender, System.EventArgs e)
+        internal void btnInputFolder_Click(object sender, System.EventArgs e)
         {
 
             this.folderDlg.RootFolder = Environment.SpecialFolder.Recent;
@@ -408,7 +408,7 @@ namespace dlgOffset
         /// <summary>
         /// 获取转换输出文件夹路径
         /// </summary>
-        private void btnOutput_Click(object sender, System.EventArgs e)
+        internal void btnOutput_Click(object sender, System.EventArgs e)
         {
             if (this.folderDlg.ShowDialog() == DialogResult.OK)
             {

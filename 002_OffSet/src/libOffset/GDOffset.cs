@@ -47,7 +47,7 @@ namespace libOffset
         /// <param name="dCentMedian">中央子午线经度或中央纬线</param>
         /// <param name="OutPutLayer">转移后图层</param>
         /// <returns></returns>
-        public int ToGdlayer(IFeatureClass InPutLayer, int iProjType, int iZoneNum, double dCentMedian, out IFeatureClass OutPutLayer)
+        public int ToGdlayer(IFeatureClass InPutLayer, int iProjType, int iZoneNum, double dCentMedian, ref IFeatureClass OutPutLayer)
         {
             OutPutLayer = null;
 

@@ -52,7 +52,7 @@ namespace libOffset
         /// <param name="dCentMedian">中央子午线</param>
         /// <param name="OutPutLayer">输出的栅格数据集</param>
         /// <returns>1表示成功 0表示失败</returns>
-        public int ToGdlayer(ESRI.ArcGIS.Geodatabase.IRasterDataset InPutLayer, int iProjType, int iZoneNum, double dCentMedian, out ESRI.ArcGIS.Geodatabase.IRasterDataset OutPutLayer)
+        public int ToGdlayer(ESRI.ArcGIS.Geodatabase.IRasterDataset InPutLayer, int iProjType, int iZoneNum, double dCentMedian, ref ESRI.ArcGIS.Geodatabase.IRasterDataset OutPutLayer)
         {
             OutPutLayer = null;
             ESRI.ArcGIS.Geodatabase.IRasterDataset p_TempRD = null;
