@@ -1127,7 +1127,7 @@ namespace libOffset
 
                     pLyFea = pFeaCur.NextFeature();
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeaCur);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(pFeaCur)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeaCur);
                 OutPutLayer = TempLayer;
                 return 1;
             }
@@ -1181,7 +1181,7 @@ namespace libOffset
 
                     pLyFea = pFeaCur.NextFeature();
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeaCur);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(pFeaCur)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeaCur);
                 OutPutLayer = TempLayer;
                 return 1;
             }
