@@ -16,7 +16,7 @@ namespace ShapeMove.Tests
         public static List<string> Run(Action action, params Func<bool>[] steps)
         {
             List<string> messages = new List<string>();
-            Queue<Func<bool>> queue = new Queue<Func<bool>>(steps);
+            List<Func<bool>> pending = steps.ToList();
             Timer current = null;
             EventHandler tick = null;
             tick = (sender, e) =>
@@ -32,8 +32,13 @@ namespace ShapeMove.Tests
                     messages.Add((string)Field(box, "msgbox_text"));
                     box.Close();
                 }
-                else if (queue.Count > 0 && queue.Peek()())
-                    queue.Dequeue();
+                else if (pending.Count > 0)
+                {
+                    Func<bool> step = pending[0];
+                    pending.RemoveAt(0);
+                    if (!step())
+                        pending.Insert(0, step);
+                }
             };
             current = new Timer { Interval = 30 };
             current.Tick += tick;
@@ -62,34 +67,43 @@ namespace ShapeMove.Tests
             };
         }
 
-        /// <summary>A step that answers the open file dialog with these files.</summary>
-        public static Func<bool> OpenFiles(params string[] files)
+        /// <summary>A step that waits for a common dialog of type T to be shown and acts on it.</summary>
+        static Func<bool> Answer<T>(Action<T> act) where T : CommonDialog
         {
             return () =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "FileDialogForm");
-                if (dialog == null)
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => Field(f, "owner") is T);
+                if (form == null)
                     return false;
-                object fileDialog = Field(dialog, "owner");
-                ((Control)Field(fileDialog, "fileNameComboBox")).Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
-                ((Button)Field(fileDialog, "openSaveButton")).PerformClick();
+                act((T)Field(form, "owner"));
                 return true;
             };
         }
 
-        /// <summary>A step that answers the folder dialog with this folder.</summary>
+        /// <summary>A step that answers an open file dialog with these files.</summary>
+        public static Func<bool> OpenFiles(params string[] files)
+        {
+            return Answer<FileDialog>(dialog =>
+            {
+                ((Control)Field(dialog, "fileNameComboBox")).Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
+                ((Button)Field(dialog, "openSaveButton")).PerformClick();
+            });
+        }
+
+        /// <summary>A step that answers a folder dialog with this folder.</summary>
         public static Func<bool> ChooseFolder(string folder)
         {
-            return () =>
+            return Answer<FolderBrowserDialog>(dialog =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "FolderBrowserDialogForm" || f.Text == "Browse For Folder");
-                if (dialog == null)
-                    return false;
-                object browser = Field(dialog, "owner") ?? dialog;
-                Field(browser, "selectedPath", folder);
-                ((Button)Field(browser, "okButton")).PerformClick();
-                return true;
-            };
+                Field(dialog, "selectedPath", folder);
+                ((Button)Field(dialog, "okButton")).PerformClick();
+            });
+        }
+
+        /// <summary>Runs a form's click handler, as its button or menu item does.</summary>
+        public static List<string> Click(object form, string handler, params Func<bool>[] steps)
+        {
+            return Run(() => Call(form, handler, null, EventArgs.Empty), steps);
         }
 
         public static object Field(object target, string name, object value = null)

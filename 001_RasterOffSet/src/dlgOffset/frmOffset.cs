@@ -203,6 +203,7 @@ namespace dlgOffset
                     
                     gp.OverwriteOutput = true;
                     cp.in_features = outFeatureClass;
+                    cp.out_feature_class = OUTFOLDER + "\\" + name;
                     gp.Execute(cp, null);
                     nSuccessCount++;
                     writeLog(FS, encoder, "图层 " + name + " 转换完成！" + Environment.NewLine);
@@ -368,14 +369,14 @@ namespace dlgOffset
                 for (int i = 0; i < dirInfo.Length; i++)
                 {
                     DirectoryInfo dir = dirInfo[i];
-                    FindFile(folder + "\\" + dir.ToString());
+                    FindFile(folder + "\\" + dir.Name);
                 }
                 FileInfo[] fileInfo = folder.GetFiles("*" + ".shp");
                 for (int j = 0; j < fileInfo.Length; j++)
                 {
                     FileInfo fil = fileInfo[j];
                     
-                    lstView.Items.Add(folder + "\\" + fil.ToString());
+                    lstView.Items.Add(folder + "\\" + fil.Name);
                 }
             }
             catch (Exception ex)

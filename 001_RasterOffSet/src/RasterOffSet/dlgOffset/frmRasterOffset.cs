@@ -412,7 +412,7 @@ namespace dlgOffset
                 for (int i = 0; i < subDir.Length; i++)
                 {
                     diNext = subDir[i];
-                    FindFile(thisOne + @"\" + diNext.ToString());
+                    FindFile(thisOne + @"\" + diNext.Name);
                 }
 
                 //查找文件
@@ -421,13 +421,13 @@ namespace dlgOffset
                 for (int j = 0; j < fileSubDir.Length; j++)
                 {
                     fileInfo = fileSubDir[j];
-                    lstView.Items.Add(thisOne + @"\" + fileInfo.ToString());
+                    lstView.Items.Add(thisOne + @"\" + fileInfo.Name);
                 }
                 fileSubDir = thisOne.GetFiles("*.tif");
                 for (int j = 0; j < fileSubDir.Length; j++)
                 {
                     fileInfo = fileSubDir[j];
-                    lstView.Items.Add(thisOne + @"\" + fileInfo.ToString());
+                    lstView.Items.Add(thisOne + @"\" + fileInfo.Name);
                 }
             }
             catch (Exception ex)
