@@ -84,7 +84,8 @@ namespace ESRI.ArcGIS.Geodatabase
         /// <summary>Writes pixels with their georeferencing and coordinate system to a raster file.</summary>
         internal static void Write(string path, Bitmap pixels, RasterGrid grid, ISpatialReference reference)
         {
-            pixels.Save(path, ImageFormat.Tiff);
+            using (FileStream stream = File.Create(path))
+                pixels.Save(stream, ImageFormat.Tiff);
             File.WriteAllLines(WorldFile(path), new[] { grid.CellX, 0, 0, -grid.CellY, grid.Left + grid.CellX / 2, grid.Top - grid.CellY / 2 }
                 .Select(v => v.ToString("R", CultureInfo.InvariantCulture)));
             ((WktSpatialReference)reference).WritePrj(path);

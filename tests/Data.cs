@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using ESRI.ArcGIS.DataManagementTools;
 using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.DataSourcesGDB;
+using ESRI.ArcGIS.DataSourcesRaster;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
@@ -102,6 +104,24 @@ namespace ShapeMove.Tests
             if (points == null)
                 return new[] { new[] { ((IPoint)shape).X, ((IPoint)shape).Y } };
             return Enumerable.Range(0, points.PointCount).Select(i => new[] { points.get_Point(i).X, points.get_Point(i).Y }).ToArray();
+        }
+    
+        /// <summary>Writes a 4 by 3 raster with its world file and, where coorSystem is set, its .prj.</summary>
+        public static string Raster(string path, object coorSystem, double left, double top, double cellSize)
+        {
+            Bitmap pixels = new Bitmap(4, 3);
+            for (int x = 0; x < pixels.Width; x++)
+                for (int y = 0; y < pixels.Height; y++)
+                    pixels.SetPixel(x, y, Color.FromArgb(255, 60 * x, 80 * y, 7));
+            RasterGrid grid = new RasterGrid { Left = left, Top = top, CellX = cellSize, CellY = cellSize };
+            RasterDataset.Write(path, pixels, grid, coorSystem == null ? WktSpatialReference.Unknown : WktSpatialReference.From(coorSystem));
+            return path;
+        }
+
+        public static RasterDataset OpenRaster(string path)
+        {
+            IRasterWorkspace workspace = (IRasterWorkspace)new RasterWorkspaceFactoryClass().OpenFromFile(System.IO.Path.GetDirectoryName(path), 0);
+            return (RasterDataset)workspace.OpenRasterDataset(System.IO.Path.GetFileName(path));
         }
     }
 }

@@ -176,6 +176,7 @@ namespace dlgOffset
             }
 
             //设置日志文件存放位置
+            Directory.CreateDirectory(Path.GetDirectoryName(logPath));
             FileInfo fi = new FileInfo(logPath);
             if (fi.Exists == false)
             {
