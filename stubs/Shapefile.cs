@@ -25,9 +25,7 @@ namespace ESRI.ArcGIS.DataSourcesFile
 
         public IWorkspaceName Create(string parentDirectory, string Name, object ConnectionProperties, int hWnd)
         {
-            string folder = Path.Combine(parentDirectory, Name);
-            Directory.CreateDirectory(folder);
-            return new Workspace(folder);
+            throw new NotSupportedException("A shapefile workspace is a folder");
         }
     }
 

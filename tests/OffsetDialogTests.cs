@@ -13,13 +13,6 @@ namespace ShapeMove.Tests
     {
         const esriSRProjCS4Type Cm114 = esriSRProjCS4Type.esriSRProjCS_Xian1980_3_Degree_GK_CM_114E;
 
-        static frmOffset NewDialog()
-        {
-            frmOffset form = null;
-            Assert.Equal(new[] { "There are insuffient licenses to run!" }, Ui.Run(() => form = new frmOffset()));
-            return form;
-        }
-
         static void ChooseOutputFolder(frmOffset form, string folder)
         {
             Ui.Click(form, "btnBatch_Click",
@@ -35,7 +28,7 @@ namespace ShapeMove.Tests
             Directory.CreateDirectory(folder + "/out");
             string a = Data.Shapefile(folder + "/a.shp", esriGeometryType.esriGeometryPoint, Cm114, Data.Point(500000, 3000000));
             string b = Data.Shapefile(folder + "/b.shp", esriGeometryType.esriGeometryPolyline, Cm114, Data.Shape(false, 500000, 3000000, 500300, 3000400));
-            frmOffset form = NewDialog();
+            frmOffset form = Ui.BehindLicenceCheck(() => new frmOffset());
             Ui.Click(form, "btnInputFile_Click", Ui.OpenFiles(a, b));
             ChooseOutputFolder(form, folder + "/out");
 
@@ -57,7 +50,7 @@ namespace ShapeMove.Tests
             string folder = Data.NewFolder();
             string a = Data.Shapefile(folder + "/a.shp", esriGeometryType.esriGeometryPoint, Cm114, Data.Point(500000, 3000000));
             File.WriteAllText(folder + "/notes.txt", "not a shapefile");
-            frmOffset form = NewDialog();
+            frmOffset form = Ui.BehindLicenceCheck(() => new frmOffset());
             Ui.Click(form, "btnInputFile_Click", Ui.OpenFiles(a, folder + "/notes.txt"));
 
             string[] messages = Ui.Click(form, "btnOK_Click").ToArray();
@@ -74,7 +67,7 @@ namespace ShapeMove.Tests
             Directory.CreateDirectory(folder + "/in/sub");
             Data.Shapefile(folder + "/in/x.shp", esriGeometryType.esriGeometryPoint, Cm114, Data.Point(500000, 3000000));
             Data.Shapefile(folder + "/in/sub/y.shp", esriGeometryType.esriGeometryPoint, Cm114, Data.Point(500000, 3000000));
-            frmOffset form = NewDialog();
+            frmOffset form = Ui.BehindLicenceCheck(() => new frmOffset());
             ListView list = (ListView)Ui.Field(form, "lstView");
 
             Ui.Click(form, "btnBatch_Click",

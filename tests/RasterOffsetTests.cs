@@ -13,20 +13,13 @@ namespace ShapeMove.Tests
     {
         const esriSRProjCS4Type Cm114 = esriSRProjCS4Type.esriSRProjCS_Xian1980_3_Degree_GK_CM_114E;
 
-        static frmRasterOffset NewDialog()
-        {
-            frmRasterOffset form = null;
-            Assert.Equal(new[] { "There are insuffient licenses to run!" }, Ui.Run(() => form = new frmRasterOffset()));
-            return form;
-        }
-
         [Fact]
         public void OkCopiesEachOffsetRasterIntoTheOutputFolder()
         {
             string folder = Data.NewFolder();
             Directory.CreateDirectory(folder + "/out");
             RasterDataset input = Data.OpenRaster(Data.Raster(folder + "/a.tif", Cm114, 500000, 3000000, 10));
-            frmRasterOffset form = NewDialog();
+            frmRasterOffset form = Ui.BehindLicenceCheck(() => new frmRasterOffset());
             Ui.Click(form, "btnInputFile_Click", Ui.OpenFiles(folder + "/a.tif"));
             Ui.Click(form, "btnOutput_Click", Ui.ChooseFolder(folder + "/out"));
 
@@ -63,7 +56,7 @@ namespace ShapeMove.Tests
         {
             string folder = Data.NewFolder();
             Data.Raster(folder + "/bare.tif", null, 500000, 3000000, 10);
-            frmRasterOffset form = NewDialog();
+            frmRasterOffset form = Ui.BehindLicenceCheck(() => new frmRasterOffset());
             Ui.Click(form, "btnInputFile_Click", Ui.OpenFiles(folder + "/bare.tif"));
             Ui.Click(form, "btnOutput_Click", Ui.ChooseFolder(folder));
 
@@ -76,7 +69,7 @@ namespace ShapeMove.Tests
         {
             string folder = Data.NewFolder();
             Data.Raster(folder + "/a.tif", Cm114, 500000, 3000000, 10);
-            frmRasterOffset form = NewDialog();
+            frmRasterOffset form = Ui.BehindLicenceCheck(() => new frmRasterOffset());
             Ui.Click(form, "btnInputFile_Click", Ui.OpenFiles(folder + "/a.tif"));
 
             Assert.Equal("未指定输出路径！", Ui.Click(form, "btnOK_Click")[0]);

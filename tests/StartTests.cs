@@ -7,7 +7,7 @@ namespace ShapeMove.Tests
         [Fact]
         public void TheStartStopsAtTheLicenceCheck()
         {
-            Assert.Equal(new[] { "There are insuffient licenses to run!" }, Ui.Run(() => new frmMain()));
+            Ui.BehindLicenceCheck(() => new frmMain());
         }
     }
 }

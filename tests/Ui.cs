@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Xunit;
 
 namespace ShapeMove.Tests
 {
@@ -52,6 +53,14 @@ namespace ShapeMove.Tests
                 current.Stop();
             }
             return messages;
+        }
+
+        /// <summary>Constructs a window behind its licence check, which refuses: exactly its message is shown and answered.</summary>
+        public static T BehindLicenceCheck<T>(Func<T> construct)
+        {
+            T form = default(T);
+            Assert.Equal(new[] { "There are insuffient licenses to run!" }, Run(() => form = construct()));
+            return form;
         }
 
         /// <summary>A step that waits for an open form of type T and acts on it.</summary>

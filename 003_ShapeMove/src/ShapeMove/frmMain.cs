@@ -26,6 +26,7 @@ namespace ShapeMove
         public frmMain()
         {
             InitializeComponent(); 
+            axTOCControl1.SetBuddyControl(axMapControl1);
             Measure o = new Measure();
             oMeasure = o;
             //订阅事件
@@ -537,7 +538,7 @@ namespace ShapeMove
                     pFeature = pFcursor.NextFeature();
                 }
                 //复制表不能改动原数据
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFcursor);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(pFcursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFcursor);
                 pPolygonDataSet.Tables.Add(pPoygonTable);
                 frmData dataFrm = new frmData();
                 dataFrm.gridData.DataSource = pPolygonDataSet;
