@@ -335,9 +335,11 @@ namespace ESRI.ArcGIS.Controls
             BackColor = Color.White;
         }
 
-        public event IMapControlEvents2_Ax_OnMouseDownEventHandler OnMouseDown;
-        public event IMapControlEvents2_Ax_OnMouseMoveEventHandler OnMouseMove;
+        public new event IMapControlEvents2_Ax_OnMouseDownEventHandler OnMouseDown;
+        public new event IMapControlEvents2_Ax_OnMouseMoveEventHandler OnMouseMove;
+#pragma warning disable CS0067 // raised when the map is replaced, which the program never does
         public event IMapControlEvents2_Ax_OnMapReplacedEventHandler OnMapReplaced;
+#pragma warning restore CS0067
 
         public IMap Map { get { return map; } }
         public IActiveView ActiveView { get { return map; } }
@@ -419,7 +421,7 @@ namespace ESRI.ArcGIS.Controls
         const int RowHeight = 20;
         AxMapControl buddy;
 
-        public event ITOCControlEvents_Ax_OnMouseDownEventHandler OnMouseDown;
+        public new event ITOCControlEvents_Ax_OnMouseDownEventHandler OnMouseDown;
 
         public void SetBuddyControl(object buddyControl)
         {

@@ -55,11 +55,11 @@ namespace ESRI.ArcGIS.DataSourcesFile
                 FeatureClass featureClass = new FeatureClass(Path.GetFileNameWithoutExtension(path), workspace, fields, ToGeometryType(reader.ShapeType), "Shape");
                 while (reader.Read())
                 {
-                    object[] row = new object[fields.FieldCount];
-                    row[1] = FromNts(reader.Geometry);
+                    Feature row = new Feature(featureClass, new object[fields.FieldCount]);
+                    row.Shape = FromNts(reader.Geometry);
                     for (int i = 0; i < reader.Fields.Count; i++)
-                        row[i + 2] = reader.Fields[i].IsNull ? DBNull.Value : reader.Fields[i].Value;
-                    featureClass.Add(row);
+                        row.set_Value(i + 2, reader.Fields[i].Value);
+                    featureClass.Add(row.Values);
                 }
                 return featureClass;
             }
@@ -108,10 +108,12 @@ namespace ESRI.ArcGIS.DataSourcesFile
 
         static esriFieldType ToFieldType(DbfField field)
         {
+            // as ArcGIS reads them: a whole number too wide for a 32-bit integer is a double
+            if (field is DbfNumericInt32Field)
+                return esriFieldType.esriFieldTypeInteger;
             switch (field.FieldType)
             {
-                case DbfType.Numeric: return field.NumericScale == 0 ? esriFieldType.esriFieldTypeInteger : esriFieldType.esriFieldTypeDouble;
-                case DbfType.Float: return esriFieldType.esriFieldTypeDouble;
+                case DbfType.Numeric: case DbfType.Float: return esriFieldType.esriFieldTypeDouble;
                 case DbfType.Date: return esriFieldType.esriFieldTypeDate;
                 default: return esriFieldType.esriFieldTypeString;
             }
