@@ -160,24 +160,13 @@ namespace ESRI.ArcGIS.Carto
                 IFeatureLayer featureLayer = layer as IFeatureLayer;
                 Raster raster = layer is IRasterLayer ? (Raster)((IRasterLayer)layer).Raster : null;
                 if (featureLayer != null)
-                    corners.AddRange(((FeatureClass)featureLayer.FeatureClass).Features.SelectMany(Vertices));
+                    corners.AddRange(((FeatureClass)featureLayer.FeatureClass).Shapes.SelectMany(PartsGeometry.VerticesOf).Select(p => new[] { p.X, p.Y }));
                 else if (raster != null)
-                {
-                    corners.Add(new[] { raster.Grid.Left, raster.Grid.Top });
-                    corners.Add(new[] { raster.Grid.Left + raster.Grid.CellX * raster.Dataset.Pixels.Width, raster.Grid.Top - raster.Grid.CellY * raster.Dataset.Pixels.Height });
-                }
+                    corners.AddRange(raster.Grid.Corners(raster.Dataset.Pixels.Size));
             }
             if (corners.Count == 0)
                 return null;
             return new[] { corners.Min(c => c[0]), corners.Min(c => c[1]), corners.Max(c => c[0]), corners.Max(c => c[1]) };
-        }
-
-        static IEnumerable<double[]> Vertices(Feature feature)
-        {
-            IPoint point = feature.Shape as IPoint;
-            if (point != null)
-                return new[] { new[] { point.X, point.Y } };
-            return ((PartsGeometry)feature.Shape).Parts.SelectMany(p => p).Select(p => new[] { p.X, p.Y });
         }
     }
 

@@ -272,6 +272,12 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             get { return Rows.Select(r => new Feature(this, Feature.Copy(r))); }
         }
+
+        /// <summary>The rows' shapes themselves, not copies: to be read, not changed.</summary>
+        internal IEnumerable<IGeometry> Shapes
+        {
+            get { return Rows.Select(r => (IGeometry)r[fields.IndexOf(esriFieldType.esriFieldTypeGeometry)]); }
+        }
     }
 
     /// <summary>A row of a feature class, or a buffer for one.</summary>

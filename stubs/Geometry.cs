@@ -139,6 +139,13 @@ namespace ESRI.ArcGIS.Geometry
             }
         }
 
+        /// <summary>The points of a shape, in place: the point itself, or every vertex of its parts.</summary>
+        internal static IEnumerable<IPoint> VerticesOf(IGeometry shape)
+        {
+            IPoint point = shape as IPoint;
+            return point != null ? new[] { point } : ((PartsGeometry)shape).Parts.SelectMany(p => p).Cast<IPoint>();
+        }
+
         internal void AddPart(IEnumerable<double[]> coordinates)
         {
             Parts.Add(coordinates.Select(c => { PointClass p = new PointClass(); p.PutCoords(c[0], c[1]); return p; }).ToList());

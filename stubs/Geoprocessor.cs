@@ -3,6 +3,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using ESRI.ArcGIS.DataManagementTools;
 using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.Geodatabase;
@@ -46,19 +47,11 @@ namespace ESRI.ArcGIS.DataManagementTools
             target.Reference = to;
             foreach (Feature feature in source.Features)
             {
-                IPoint point = feature.Shape as IPoint;
-                if (point != null)
+                foreach (IPoint vertex in PartsGeometry.VerticesOf(feature.Shape))
                 {
-                    double[] xy = transform(point.X, point.Y);
-                    point.PutCoords(xy[0], xy[1]);
+                    double[] xy = transform(vertex.X, vertex.Y);
+                    vertex.PutCoords(xy[0], xy[1]);
                 }
-                PartsGeometry shape = feature.Shape as PartsGeometry;
-                if (shape != null)
-                    foreach (PointClass vertex in System.Linq.Enumerable.SelectMany(shape.Parts, p => p))
-                    {
-                        double[] xy = transform(vertex.X, vertex.Y);
-                        vertex.PutCoords(xy[0], xy[1]);
-                    }
                 target.Add(feature.Values);
             }
             ShapefileIO.Write(target, path);
@@ -71,9 +64,8 @@ namespace ESRI.ArcGIS.DataManagementTools
             RasterGrid grid = source.Grid;
             Func<double, double, double[]> forward = WktSpatialReference.Transformation(WktSpatialReference.From(from), to);
             Func<double, double, double[]> backward = WktSpatialReference.Transformation(to, WktSpatialReference.From(from));
-            double right = grid.Left + grid.CellX * source.Pixels.Width, bottom = grid.Top - grid.CellY * source.Pixels.Height;
             double minX = double.MaxValue, minY = double.MaxValue, maxX = double.MinValue, maxY = double.MinValue;
-            foreach (double[] corner in new[] { forward(grid.Left, grid.Top), forward(right, grid.Top), forward(grid.Left, bottom), forward(right, bottom) })
+            foreach (double[] corner in grid.Corners(source.Pixels.Size).Select(c => forward(c[0], c[1])))
             {
                 minX = Math.Min(minX, corner[0]);
                 maxX = Math.Max(maxX, corner[0]);

@@ -34,6 +34,13 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         internal double Left, Top, CellX, CellY;
 
+        /// <summary>The four corners of a raster of this size.</summary>
+        internal double[][] Corners(Size size)
+        {
+            double right = Left + CellX * size.Width, bottom = Top - CellY * size.Height;
+            return new[] { new[] { Left, Top }, new[] { right, Top }, new[] { Left, bottom }, new[] { right, bottom } };
+        }
+
         internal RasterGrid Copy()
         {
             return (RasterGrid)MemberwiseClone();

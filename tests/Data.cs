@@ -100,10 +100,7 @@ namespace ShapeMove.Tests
         /// <summary>The vertices of a shape as x, y pairs.</summary>
         public static double[][] Vertices(IGeometry shape)
         {
-            IPointCollection points = shape as IPointCollection;
-            if (points == null)
-                return new[] { new[] { ((IPoint)shape).X, ((IPoint)shape).Y } };
-            return Enumerable.Range(0, points.PointCount).Select(i => new[] { points.get_Point(i).X, points.get_Point(i).Y }).ToArray();
+            return PartsGeometry.VerticesOf(shape).Select(p => new[] { p.X, p.Y }).ToArray();
         }
     
         /// <summary>Writes a 4 by 3 raster with its world file and, where coorSystem is set, its .prj.</summary>
