@@ -52,6 +52,7 @@ namespace ShapeMove.Tests
             File.WriteAllText(folder + "/notes.txt", "not a shapefile");
             frmOffset form = Ui.BehindLicenceCheck(() => new frmOffset());
             Ui.Click(form, "btnInputFile_Click", Ui.OpenFiles(a, folder + "/notes.txt"));
+            ChooseOutputFolder(form, Directory.CreateDirectory(folder + "/out").FullName);
 
             string[] messages = Ui.Click(form, "btnOK_Click").ToArray();
 
