@@ -116,6 +116,18 @@ namespace ShapeMove.Tests
         }
 
         [Fact]
+        public void ToGdlayerAndReverseGdlayerReportAFailedStep()
+        {
+            string folder = Data.NewFolder();
+            Directory.Delete(folder + "/Prj", true);
+            IFeatureClass input = Data.Open(Data.Shapefile(folder + "/points.shp", esriGeometryType.esriGeometryPoint, Cm114, Data.Point(500000, 3000000))), output = null;
+            Assert.Equal(0, new GDOffset().ToGdlayer(input, 2, 0, 0, ref output));
+            Assert.Null(output);
+            Assert.Equal(0, new GDOffset().ReverseGdlayer(input, 2, 0, 0, out output));
+            Assert.Null(output);
+        }
+
+        [Fact]
         public void ToGdlayerGivesAnEmptyClassForAnEmptyOne()
         {
             string folder = Data.NewFolder();

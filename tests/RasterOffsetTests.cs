@@ -52,6 +52,30 @@ namespace ShapeMove.Tests
         }
 
         [Fact]
+        public void ToGdlayerDefinesThe111ZoneOfARasterWithoutOne()
+        {
+            IRasterDataset fromBare = null, fromDefined = null;
+            string bare = Data.Raster(Data.NewFolder() + "/bare.tif", null, 480000, 3100000, 10);
+            Assert.Equal(1, new GDRasterOffset(true).ToGdlayer(Data.OpenRaster(bare), 1, 0, 111, ref fromBare));
+            string defined = Data.Raster(Data.NewFolder() + "/defined.tif", esriSRProjCS4Type.esriSRProjCS_Xian1980_3_Degree_GK_CM_111E, 480000, 3100000, 10);
+            Assert.Equal(1, new GDRasterOffset(true).ToGdlayer(Data.OpenRaster(defined), 1, 0, 111, ref fromDefined));
+            Assert.Equal(((RasterDataset)fromDefined).Grid.Left, ((RasterDataset)fromBare).Grid.Left, 6);
+            Assert.Equal(((RasterDataset)fromDefined).Grid.Top, ((RasterDataset)fromBare).Grid.Top, 6);
+        }
+
+        [Fact]
+        public void ToGdlayerAndReverseGdlayerReportAFailedStep()
+        {
+            string folder = Data.NewFolder();
+            Directory.Delete(folder + "/Prj", true);
+            IRasterDataset input = Data.OpenRaster(Data.Raster(folder + "/a.tif", Cm114, 500000, 3000000, 10)), output = null;
+            Assert.Equal(0, new GDRasterOffset(true).ToGdlayer(input, 2, 0, 0, ref output));
+            Assert.Null(output);
+            Assert.Equal(0, new GDRasterOffset(true).ReverseGdlayer(input, 2, 0, 0, out output));
+            Assert.Null(output);
+        }
+
+        [Fact]
         public void ARasterWithoutACoordinateSystemStops()
         {
             string folder = Data.NewFolder();

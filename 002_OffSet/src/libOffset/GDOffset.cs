@@ -59,7 +59,7 @@ namespace libOffset
                 res = DoOffset(InPutLayer, iProjType, iZoneNum, dCentMedian, out pOutPutLayer);
 
                 OutPutLayer = pOutPutLayer;
-                return 1;
+                return res;
             }
             catch
             {
@@ -90,7 +90,7 @@ namespace libOffset
                 res = ReverseOffset(InPutLayer, iProjType, iZoneNum, dCentMedian, out pOutPutLayer);
 
                 OutPutLayer = pOutPutLayer;
-                return 1;
+                return res;
 
             }
             catch
@@ -124,13 +124,16 @@ namespace libOffset
             try
             {
                 res = ReProject(InPutLayer, iProjType, iZoneNum, dCentMedian, out pTransProjectLayer);
+                if (res == 0) return 0;
                 res=  createFC(pTransProjectLayer,out pTempLayer);
+                if (res == 0) return 0;
 
                 res = Transform(pTransProjectLayer, pTempLayer, out pOutPutLayer);
+                if (res == 0) return 0;
 
                 res = ReverseProject(pOutPutLayer, iProjType, iZoneNum, dCentMedian, out pBackTransLayer);
                 OutPutLayer = pBackTransLayer;
-                return 1;
+                return res;
             }
             catch
             {
@@ -158,14 +161,17 @@ namespace libOffset
             try
             {
                 res = ReProject(InPutLayer, iProjType, iZoneNum, dCentMedian, out pTransProjectLayer);
+                if (res == 0) return 0;
                 
                 res = createFC(pTransProjectLayer, out pTempLayer);
+                if (res == 0) return 0;
 
                 res = ReverseTransform(pTransProjectLayer, pTempLayer, out pOutPutLayer);
+                if (res == 0) return 0;
 
                 res = ReverseProject(pOutPutLayer, iProjType, iZoneNum, dCentMedian, out pBackTransLayer);
                 OutPutLayer = pBackTransLayer;
-                return 1;
+                return res;
             }
             catch
             {
@@ -221,14 +227,15 @@ namespace libOffset
                             Directory.CreateDirectory(System.Environment.CurrentDirectory + "\\Temp\\");
                         }
 
-                        string tmpOutPath = System.Environment.CurrentDirectory + "\\Temp\\tmpFC.shp";
+                        string tmpOutPath = System.Environment.CurrentDirectory + "\\Temp\\tmpFC0.shp";
                         DeleteTemp(tmpOutPath);
                         pDefinePro.out_dataset = tmpOutPath;
 
                         GP.Execute(pDefinePro, null);
 
                         int res = shp2FC(tmpOutPath, out pFct);
-                        ReProject(pFct, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
+                        if (res == 0) return 0;
+                        return ReProject(pFct, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
 
                     }
                     else
@@ -284,14 +291,15 @@ namespace libOffset
                             Directory.CreateDirectory(System.Environment.CurrentDirectory + "\\Temp\\");
                         }
 
-                        string tmpOutPath = System.Environment.CurrentDirectory + "\\Temp\\tmpFC.shp";
+                        string tmpOutPath = System.Environment.CurrentDirectory + "\\Temp\\tmpFC0.shp";
                         DeleteTemp(tmpOutPath);
                         pDefinePro.out_dataset = tmpOutPath;
 
                         GP.Execute(pDefinePro, null);
 
                         int res = shp2FC(tmpOutPath, out pFct);
-                        ReProject(pFct, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
+                        if (res == 0) return 0;
+                        return ReProject(pFct, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
 
                     }
                     else
@@ -348,14 +356,15 @@ namespace libOffset
                             Directory.CreateDirectory(System.Environment.CurrentDirectory + "\\Temp\\");
                         }
 
-                        string tmpOutPath = System.Environment.CurrentDirectory + "\\Temp\\tmpFC.shp";
+                        string tmpOutPath = System.Environment.CurrentDirectory + "\\Temp\\tmpFC0.shp";
                         DeleteTemp(tmpOutPath);
                         pDefinePro.out_dataset = tmpOutPath;
 
                         GP.Execute(pDefinePro, null);
 
                         int res = shp2FC(tmpOutPath, out pFct);
-                        ReProject(pFct, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
+                        if (res == 0) return 0;
+                        return ReProject(pFct, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
                     }
                     else
                     {
@@ -444,14 +453,15 @@ namespace libOffset
                             Directory.CreateDirectory(System.Environment.CurrentDirectory + "\\Temp\\");
                         }
 
-                        string tmpOutPath = System.Environment.CurrentDirectory + "\\Temp\\tmpFC.shp";
+                        string tmpOutPath = System.Environment.CurrentDirectory + "\\Temp\\tmpFC0.shp";
                         DeleteTemp(tmpOutPath);
                         pDefinePro.out_dataset = tmpOutPath;
 
                         GP.Execute(pDefinePro, null);
 
                         int res = shp2FC(tmpOutPath, out pFct);
-                        ReProject(pFct, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
+                        if (res == 0) return 0;
+                        return ReProject(pFct, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
                     }
                     else
                     {

@@ -28,9 +28,9 @@ namespace libOffset
             IFeatureClass oFc = null;
             try
             {
-                DoOffset(InPutLayer,iProjType,iZoneNum, dCentMedian, out oFc);
+                int res = DoOffset(InPutLayer,iProjType,iZoneNum, dCentMedian, out oFc);
                 OutPutLayer = oFc;
-                return 1;
+                return res;
             }
             catch
             {
@@ -49,9 +49,9 @@ namespace libOffset
                 IFeatureClass pClsTemp = null;
                 IFeatureClass pClsNew = null;
 
-                ReProject(InPutLayer, iProjType,iZoneNum,dCentMedian , out pClsTemp);
-                createFC(pClsTemp, out pClsNew);
-                Transform(pClsTemp, pClsNew, out pClsTemp);
+                if (ReProject(InPutLayer, iProjType,iZoneNum,dCentMedian , out pClsTemp) == 0) return 0;
+                if (createFC(pClsTemp, out pClsNew) == 0) return 0;
+                if (Transform(pClsTemp, pClsNew, out pClsTemp) == 0) return 0;
                 OutPutLayer = pClsTemp;
                 return 1;
             }

@@ -62,7 +62,7 @@ namespace libOffset
                 iReturn = DoOffset(InPutLayer, iProjType, iZoneNum, dCentMedian, out p_TempRD);
                 OutPutLayer =  p_TempRD;
 
-                return 1;
+                return iReturn;
             }
             catch
             {
@@ -89,7 +89,7 @@ namespace libOffset
                 //逆向加偏
                 iReturn = ReverseOffset(InPutLayer, iProjType, iZoneNum, dCentMedian, out p_TempRD);
                 OutPutLayer = p_TempRD;
-                return 1;
+                return iReturn;
             }
             catch
             {
@@ -118,17 +118,20 @@ namespace libOffset
                 if (isPrj)
                 {
                     iReturn = ReProject(InPutLayer, iProjType, iZoneNum, dCentMedian, out p_RD);//原图->投影图
+                    if (iReturn == 0) return 0;
                     iReturn = Transform(p_RD, iProjType, dCentMedian, out p_TempRD1);//平移缩放
+                    if (iReturn == 0) return 0;
                     iReturn = ReverseProject(p_TempRD1, iProjType, iZoneNum, dCentMedian, out p_RD1);//投影图->原图
                     OutPutLayer = p_RD1;
                 }
                 else
                 {
                     iReturn = Transform(InPutLayer, iProjType, dCentMedian, out p_TempRD1);//平移缩放
+                    if (iReturn == 0) return 0;
                     iReturn = ReverseProject(p_TempRD1, iProjType, iZoneNum, dCentMedian, out p_RD1);//投影图->原图
                     OutPutLayer = p_RD1;
                 }
-                return 1;
+                return iReturn;
             }
             catch
             {
@@ -160,12 +163,14 @@ namespace libOffset
             try
             {
                 iReturn = ReProject(InPutLayer, iProjType, iZoneNum, dCentMedian, out p_RD);//原图->投影图
+                if (iReturn == 0) return 0;
                 iReturn = ReverseTransform(p_RD, iProjType, dCentMedian, out p_TempRD1);//平移缩放
+                if (iReturn == 0) return 0;
                 iReturn = ReverseProject(p_TempRD1, iProjType, iZoneNum, dCentMedian, out p_RD1);//投影图->原图
 
                 OutPutLayer = p_RD1;
 
-                return 1;
+                return iReturn;
             }
             catch
             {
@@ -210,18 +215,19 @@ namespace libOffset
                         string paths = null;
                         if (InPutLayer.Format == "IMAGINE Image")
                         {
-                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD.img";
+                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD0.img";
                         }
                         else if (InPutLayer.Format == "TIFF")
                         {
-                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD.tif";
+                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD0.tif";
                         }
                         DeleteTemp(paths);
                         originCellSize = ReadCellSize(InPutLayer).X;
                         pDefineProjection.out_dataset = paths;
                         pGP.Execute(pDefineProjection, null);
                         int iReturn = image2Raster(paths, out p_TempRD);
-                        int i = ReProject(p_TempRD, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
+                        if (iReturn == 0) return 0;
+                        return ReProject(p_TempRD, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
                     }
                     else
                     {
@@ -278,11 +284,11 @@ namespace libOffset
                         string paths = null;
                         if (InPutLayer.Format == "IMAGINE Image")
                         {
-                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD.img";
+                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD0.img";
                         }
                         else if (InPutLayer.Format == "TIFF")
                         {
-                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD.tif";
+                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD0.tif";
                         }
                         DeleteTemp(paths);
                         pDefineProjection.out_dataset = paths;
@@ -290,7 +296,8 @@ namespace libOffset
                         pGP.Execute(pDefineProjection, null);
 
                         int iReturn = image2Raster(paths, out p_TempRD);
-                        int i = ReProject(p_TempRD, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
+                        if (iReturn == 0) return 0;
+                        return ReProject(p_TempRD, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
                     }
                     else
                     {
@@ -343,18 +350,19 @@ namespace libOffset
                         string paths = null;
                         if (InPutLayer.Format == "IMAGINE Image")
                         {
-                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD.img";
+                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD0.img";
                         }
                         else if (InPutLayer.Format == "TIFF")
                         {
-                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD.tif";
+                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD0.tif";
                         }
                         DeleteTemp(paths);
                         originCellSize = ReadCellSize(InPutLayer).X;
                         pDefineProjection.out_dataset = paths;
                         pGP.Execute(pDefineProjection, null);
                         int iReturn = image2Raster(paths, out p_TempRD);
-                        int i = ReProject(p_TempRD, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
+                        if (iReturn == 0) return 0;
+                        return ReProject(p_TempRD, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
                     }
                     else
                     {
@@ -399,7 +407,7 @@ namespace libOffset
                         ESRI.ArcGIS.DataManagementTools.DefineProjection pDefineProjection = new ESRI.ArcGIS.DataManagementTools.DefineProjection();
                         pGP.OverwriteOutput = true;
                         pDefineProjection.in_dataset = InPutLayer;
-                        pDefineProjection.coor_system = ESRI.ArcGIS.Geometry.esriSRProjCS4Type.esriSRProjCS_Xian1980_3_Degree_GK_CM_114E;
+                        pDefineProjection.coor_system = ESRI.ArcGIS.Geometry.esriSRProjCS4Type.esriSRProjCS_Xian1980_3_Degree_GK_CM_111E;
                         if (!System.IO.Directory.Exists(System.Environment.CurrentDirectory + "\\Temp\\"))
                         {
                             System.IO.Directory.CreateDirectory(System.Environment.CurrentDirectory + "\\Temp\\");
@@ -407,18 +415,19 @@ namespace libOffset
                         string paths = null;
                         if (InPutLayer.Format == "IMAGINE Image")
                         {
-                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD.img";
+                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD0.img";
                         }
                         else if (InPutLayer.Format == "TIFF")
                         {
-                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD.tif";
+                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD0.tif";
                         }
                         DeleteTemp(paths);
                         pDefineProjection.out_dataset = paths;
                         originCellSize = ReadCellSize(InPutLayer).X;
                         pGP.Execute(pDefineProjection, null);
                         int iReturn = image2Raster(paths, out p_TempRD);
-                        int i = ReProject(p_TempRD, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
+                        if (iReturn == 0) return 0;
+                        return ReProject(p_TempRD, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
                     }
                     else
                     {
@@ -496,18 +505,19 @@ namespace libOffset
                         string paths = null;
                         if (InPutLayer.Format == "IMAGINE Image")
                         {
-                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD.img";
+                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD0.img";
                         }
                         else if (InPutLayer.Format == "TIFF")
                         {
-                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD.tif";
+                            paths = System.Environment.CurrentDirectory + "\\Temp\\tmpRD0.tif";
                         }
                         DeleteTemp(paths);
                         originCellSize = ReadCellSize(InPutLayer).X;
                         pDefineProjection.out_dataset = paths;
                         pGP.Execute(pDefineProjection, null);
                         int iReturn = image2Raster(paths, out p_TempRD);
-                        int i = ReProject(p_TempRD, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
+                        if (iReturn == 0) return 0;
+                        return ReProject(p_TempRD, iProjType, iZoneNum, dCentMedian, out OutPutLayer);
                     }
                     else
                     {
