@@ -62,6 +62,20 @@ namespace ShapeMove.Tests
         }
 
         [Fact]
+        public void AMeridianNotListedStopsBeforeConverting()
+        {
+            string folder = Data.NewFolder();
+            string a = Data.Shapefile(folder + "/a.shp", esriGeometryType.esriGeometryPoint, Cm114, Data.Point(500000, 3000000));
+            frmOffset form = Ui.BehindLicenceCheck(() => new frmOffset());
+            Ui.Click(form, "btnInputFile_Click", Ui.OpenFiles(a));
+            ChooseOutputFolder(form, Directory.CreateDirectory(folder + "/out").FullName);
+            Ui.Type((ComboBox)Ui.Field(form, "comboCenLine"), "120");
+
+            Assert.Equal(new[] { "请选择坐标系统参数！或参数填写有误！" }, Ui.Click(form, "btnOK_Click"));
+            Assert.False(File.Exists(folder + "/out/a.shp"));
+        }
+
+        [Fact]
         public void BatchImportListsEveryShapefileUnderAFolderAndClearEmptiesTheList()
         {
             string folder = Data.NewFolder();
@@ -70,12 +84,15 @@ namespace ShapeMove.Tests
             Data.Shapefile(folder + "/in/sub/y.shp", esriGeometryType.esriGeometryPoint, Cm114, Data.Point(500000, 3000000));
             frmOffset form = Ui.BehindLicenceCheck(() => new frmOffset());
             ListView list = (ListView)Ui.Field(form, "lstView");
+            int browsable = -1;
 
             Ui.Click(form, "btnBatch_Click",
                 Ui.On<frmBatch>(batch => ((Button)Ui.Field(batch, "btnInputFolder")).PerformClick()),
+                Ui.Answer<FolderBrowserDialog>(dialog => browsable = ((TreeView)Ui.Field(dialog, "folderBrowserTreeView")).Nodes[0].Nodes.Count),
                 Ui.ChooseFolder(folder + "/in"),
                 Ui.On<frmBatch>(batch => batch.Close()));
 
+            Assert.True(browsable > 0, "the folder dialog offers no folders to browse");
             Assert.Equal(new[] { "x.shp", "y.shp" }, list.Items.Cast<ListViewItem>().Select(i => Path.GetFileName(i.Text)).OrderBy(n => n));
             Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.True(File.Exists(i.Text)));
             Ui.Click(form, "btnClear_Click");

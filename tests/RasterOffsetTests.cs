@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using dlgOffset;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
@@ -73,6 +74,21 @@ namespace ShapeMove.Tests
             Assert.Null(output);
             Assert.Equal(0, new GDRasterOffset(true).ReverseGdlayer(input, 2, 0, 0, out output));
             Assert.Null(output);
+        }
+
+        [Fact]
+        public void AMeridianNotListedStopsBeforeConverting()
+        {
+            string folder = Data.NewFolder();
+            Directory.CreateDirectory(folder + "/out");
+            Data.Raster(folder + "/a.tif", Cm114, 500000, 3000000, 10);
+            frmRasterOffset form = Ui.BehindLicenceCheck(() => new frmRasterOffset());
+            Ui.Click(form, "btnInputFile_Click", Ui.OpenFiles(folder + "/a.tif"));
+            Ui.Click(form, "btnOutput_Click", Ui.ChooseFolder(folder + "/out"));
+            Ui.Type((ComboBox)Ui.Field(form, "comboCenLine"), "120");
+
+            Assert.Equal(new[] { "请选择坐标系统参数！或参数填写有误！" }, Ui.Click(form, "btnOK_Click"));
+            Assert.False(File.Exists(folder + "/out/a.tif"));
         }
 
         [Fact]

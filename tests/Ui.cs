@@ -77,7 +77,7 @@ namespace ShapeMove.Tests
         }
 
         /// <summary>A step that waits for a common dialog of type T to be shown and acts on it.</summary>
-        static Func<bool> Answer<T>(Action<T> act) where T : CommonDialog
+        public static Func<bool> Answer<T>(Action<T> act) where T : CommonDialog
         {
             return () =>
             {
@@ -107,6 +107,13 @@ namespace ShapeMove.Tests
                 Field(dialog, "selectedPath", folder);
                 ((Button)Field(dialog, "okButton")).PerformClick();
             });
+        }
+
+        /// <summary>Types text that is none of its items into a closed window's combo box: under Mono it keeps it in Control.text, no item selected.</summary>
+        public static void Type(ComboBox combo, string text)
+        {
+            Field(combo, "selected_index", -1);
+            Field(combo, "text", text);
         }
 
         /// <summary>Runs a form's click handler, as its button or menu item does.</summary>

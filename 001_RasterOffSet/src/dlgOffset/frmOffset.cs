@@ -152,6 +152,7 @@ namespace dlgOffset
                 else
                 {
                     MessageBox.Show("请选择坐标系统参数！或参数填写有误！");
+                    return;
                 }
 
             }
@@ -200,6 +201,8 @@ namespace dlgOffset
                     TSProgress.Text = "进度：" + Convert.ToString(i+1)+"/"+lstView.Items.Count;
                     Application.DoEvents();
                     wherein = offset.ToGdlayer(inFeatureClass, WhichToGeo, 0, inLongitude,ref outFeatureClass);
+                    if (wherein == 0)
+                        throw new Exception();
                     
                     gp.OverwriteOutput = true;
                     cp.in_features = outFeatureClass;
@@ -392,7 +395,7 @@ namespace dlgOffset
         internal void btnInputFolder_Click(object sender, System.EventArgs e)
         {
 
-            this.folderDlg.RootFolder = Environment.SpecialFolder.Recent;
+            this.folderDlg.RootFolder = Environment.SpecialFolder.MyComputer;
             if (this.folderDlg.ShowDialog() == DialogResult.OK)
             {
                 SELFOLDER = folderDlg.SelectedPath;

@@ -173,6 +173,7 @@ namespace dlgOffset
             else
             {
                 MessageBox.Show("请选择坐标系统参数！或参数填写有误！");
+                return;
             }
 
             //设置日志文件存放位置
@@ -234,6 +235,8 @@ namespace dlgOffset
                     Application.DoEvents();
                     //转坐标
                     int flag = offset.ToGdlayer(rdIn, type, 0, center, ref rdOut);
+                    if (flag == 0)
+                        throw new Exception();
                     // 保存
                     gp.OverwriteOutput = true;
                     cRaster.in_raster = rdOut;
