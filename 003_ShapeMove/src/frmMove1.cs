@@ -32,7 +32,7 @@ namespace ShapeMove
 
         private frmMain frm1 = null;  // 主窗体
         private IFeatureClass pFC1 = null;  // 要素类
-        private string pMode = null;  // 操作模式
+        private string pMode = "Quality";  // 操作模式
         private double K1 = 0;
         private double K2 = 0;
         private double A = 0;
@@ -60,8 +60,6 @@ namespace ShapeMove
             Application.DoEvents();
             Application.DoEvents();
 
-            this.Hide();
-
             Application.DoEvents();
             Application.DoEvents();
 
@@ -84,6 +82,8 @@ namespace ShapeMove
                     return;
                 }
 
+                this.Hide();
+
 
                 try
                 {
@@ -94,11 +94,16 @@ namespace ShapeMove
 
                     IMap pMap = frm1.mapcon.Map;
                     int layerCou = pMap.LayerCount;
+                    ILayer[] pLayers = new ILayer[layerCou];
+                    for (int i = 0; i < layerCou; i++)
+                    {
+                        pLayers[i] = pMap.get_Layer(i);
+                    }
                     for (int i = 0; i < layerCou; i++)
                     {
                         frm1.tsWait.Text = "正在转换中，请稍后。。。";
 
-                        ILayer pLayer = pMap.get_Layer(i);
+                        ILayer pLayer = pLayers[i];
                         IFeatureLayer featLayer = pLayer as IFeatureLayer;
 
                         Application.DoEvents();
@@ -115,6 +120,7 @@ namespace ShapeMove
                         if (pCopyFC == null)
                         {
                             MessageBox.Show("处理错误，请检查数据类型");
+                            continue;
                         }
 
                         IFeatureLayer newFeatLayer = new FeatureLayer();
@@ -262,17 +268,17 @@ namespace ShapeMove
             w = FC.FeatureCount(null);
             IFeature pFeature = pFeatureCursor.NextFeature();
 
-            t = pFeature.Shape.GeometryType;
+            t = FC.ShapeType;
             if (mode == "Quality")
             {
-                createSHP(pFeature.Shape.GeometryType);
+                createSHP(FC.ShapeType);
                 //生成shapefile
                 newFC = getNewFC();
             }
             else if (mode == "Performance")
             {
                 //生成featurecalss
-                newFC = createFC(pFeature.Shape.GeometryType);
+                newFC = createFC(FC.ShapeType);
             }
 
             IFeatureBuffer pFeatureBuffer = newFC.CreateFeatureBuffer();
@@ -306,7 +312,7 @@ namespace ShapeMove
                             pFearCur = newFC.Search(null, false);
                             IFeature pFeaaaa = pFearCur.NextFeature();
 
-                            createSHP(pFeaaaa.Shape.GeometryType);
+                            createSHP(newFC.ShapeType);
                             pFCr = getNewFC();
 
                             IFeatureBuffer pFBBB = pFCr.CreateFeatureBuffer();

@@ -83,6 +83,8 @@ namespace ShapeMove
 
                 //1.声明一个新的多边形（输入一个几何图形）
                 IGeometry geometry = rubberPolygon.TrackNew(m_HookHelper.ActiveView.ScreenDisplay, polygonSymbol as ISymbol);
+                if (geometry == null)
+                    return;
 
                 //2.将图形简化
                 ITopologicalOperator2 simplePolygon = geometry as IPolygon as ITopologicalOperator2;

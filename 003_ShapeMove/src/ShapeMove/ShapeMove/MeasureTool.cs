@@ -113,6 +113,8 @@ namespace ShapeMove
 
                 //1.声明一条新的折线（输入一个几何图形）
                 IGeometry geometry = rubberLine.TrackNew(m_HookHelper.ActiveView.ScreenDisplay, pLineSymbol as ISymbol);
+                if (geometry == null)
+                    return;
 
                 IPointCollection col = geometry as IPointCollection;
                 double[] scrX = new double[20000];
