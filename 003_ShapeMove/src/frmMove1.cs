@@ -271,14 +271,14 @@ namespace ShapeMove
             t = FC.ShapeType;
             if (mode == "Quality")
             {
-                createSHP(FC.ShapeType);
+                createSHP(t);
                 //生成shapefile
                 newFC = getNewFC();
             }
             else if (mode == "Performance")
             {
                 //生成featurecalss
-                newFC = createFC(FC.ShapeType);
+                newFC = createFC(t);
             }
 
             IFeatureBuffer pFeatureBuffer = newFC.CreateFeatureBuffer();
