@@ -105,7 +105,7 @@ namespace dlgOffset
         public void startTransform()
         {
 
-            int WhichToGeo = 0, wherein = 0;
+            int WhichToGeo = 0, flag = 0;
             double inLongitude = 0;
             // 当前处理的矢量图层名
             string strLayerName = null;
@@ -200,8 +200,8 @@ namespace dlgOffset
                     TSTips.Text = "正在转换图层：" + name + "，请稍后。。。     ";
                     TSProgress.Text = "进度：" + Convert.ToString(i+1)+"/"+lstView.Items.Count;
                     Application.DoEvents();
-                    wherein = offset.ToGdlayer(inFeatureClass, WhichToGeo, 0, inLongitude,ref outFeatureClass);
-                    if (wherein == 0)
+                    flag = offset.ToGdlayer(inFeatureClass, WhichToGeo, 0, inLongitude,ref outFeatureClass);
+                    if (flag == 0)
                         throw new Exception();
                     
                     gp.OverwriteOutput = true;

@@ -167,25 +167,25 @@ namespace ShapeMove
 
                     pGeoDataset = pFLayer as IGeoDataset;
                     pspatial = pGeoDataset.SpatialReference;
-                    string shape = null;
+                    string strCentMedian = null;
                     if (pspatial.Name.Contains("111"))
                     {
-                        shape = "111";
+                        strCentMedian = "111";
                     }
                     else if (pspatial.Name.Contains("114"))
                     {
-                        shape = "114";
+                        strCentMedian = "114";
                     }
                     else if (pspatial.Name.Contains("117"))
                     {
-                        shape = "117";
+                        strCentMedian = "117";
                     }
                     else
                     {
-                        shape = "114";
+                        strCentMedian = "114";
                     }
-                    double iPrj = Convert.ToDouble(shape);
-                    int iErr = clsOfset.ToGdlayer(pOrgFeatCls[i], 1, 0, iPrj, ref pAddFeatCls);
+                    double dCentMedian = Convert.ToDouble(strCentMedian);
+                    int iErr = clsOfset.ToGdlayer(pOrgFeatCls[i], 1, 0, dCentMedian, ref pAddFeatCls);
                     pResFeatCls.Add(pAddFeatCls);
                 }
                 for (int i = 0; i < pResFeatCls.Count; i++)
@@ -210,15 +210,15 @@ namespace ShapeMove
         private void TSTrans_Click(object sender, EventArgs e)
         {
             axMapControl1.MousePointer = esriControlsMousePointer.esriPointerDefault;
-            frmOffset offsetFrom = new frmOffset();
-            offsetFrom.ShowDialog();
+            frmOffset offsetForm = new frmOffset();
+            offsetForm.ShowDialog();
         }
         //影像转换
         private void TSRaster_Click(object sender, EventArgs e)
         {
             axMapControl1.MousePointer = esriControlsMousePointer.esriPointerDefault;
-            frmRasterOffset rasterFrom = new frmRasterOffset();
-            rasterFrom.ShowDialog();
+            frmRasterOffset rasterForm = new frmRasterOffset();
+            rasterForm.ShowDialog();
         }
         //清空图层
         private void TSClear_Click(object sender, EventArgs e)
@@ -409,8 +409,8 @@ namespace ShapeMove
                 x[i] = infromation.get_Point(i).X;
                 y[i] = infromation.get_Point(i).Y;
             }
-            double projetctionRevolution = System.Convert.ToDouble(prj);
-            oMeasure.getArea(1, 0, projetctionRevolution, x, y, infromation.PointCount, out Area1);
+            double dCentMedian = System.Convert.ToDouble(prj);
+            oMeasure.getArea(1, 0, dCentMedian, x, y, infromation.PointCount, out Area1);
             str = "面积:" + Area1.ToString("F3") + " 平方米";
             MessageBox.Show(str);
         }
@@ -431,8 +431,8 @@ namespace ShapeMove
                 x[i] = infromation.get_Point(i).X;
                 y[i] = infromation.get_Point(i).Y;
             }
-            double projetctionRevolution = System.Convert.ToDouble(prj);
-            oMeasure.getPolylineLength(1, 0, projetctionRevolution, x, y, infromation.PointCount, out Length1);
+            double dCentMedian = System.Convert.ToDouble(prj);
+            oMeasure.getPolylineLength(1, 0, dCentMedian, x, y, infromation.PointCount, out Length1);
             if (pFeature.Shape.GeometryType == esriGeometryType.esriGeometryPolyline)
             {
                 str = "总长度:" + Length1.ToString("F6") + " 米";

@@ -256,7 +256,7 @@ namespace ShapeMove
             IFeatureClass newFC = null;
             IFeatureClass pFCr = null;
             IFeatureCursor pFeatCur = null;
-            IFeatureCursor pFearCur = null;
+            IFeatureCursor pMemFeatCur = null;
 
             if (FC == null)
             {
@@ -309,34 +309,34 @@ namespace ShapeMove
                         //将内存shapfile保存成硬盘shapefile
                         if (pFC1 != null)
                         {
-                            pFearCur = newFC.Search(null, false);
-                            IFeature pFeaaaa = pFearCur.NextFeature();
+                            pMemFeatCur = newFC.Search(null, false);
+                            IFeature pMemFeature = pMemFeatCur.NextFeature();
 
                             createSHP(newFC.ShapeType);
                             pFCr = getNewFC();
 
-                            IFeatureBuffer pFBBB = pFCr.CreateFeatureBuffer();
-                            IFeature pFea2 = pFBBB as IFeature;
+                            IFeatureBuffer pShpFeatureBuffer = pFCr.CreateFeatureBuffer();
+                            IFeature pFea2 = pShpFeatureBuffer as IFeature;
 
                             pFeatCur = pFCr.Insert(true);
 
-                            while (pFeaaaa != null)
+                            while (pMemFeature != null)
                             {
                                 m++;
 
-                                pFBBB.Shape = pFeaaaa.Shape;
+                                pShpFeatureBuffer.Shape = pMemFeature.Shape;
 
-                                for (int j = 0; j < pFeaaaa.Fields.FieldCount; j++)
+                                for (int j = 0; j < pMemFeature.Fields.FieldCount; j++)
                                 {
-                                    IField pField = pFeaaaa.Fields.get_Field(j);
+                                    IField pField = pMemFeature.Fields.get_Field(j);
                                     if (pField.Type != esriFieldType.esriFieldTypeGeometry && pField.Type != esriFieldType.esriFieldTypeOID)
                                     {
-                                        pFBBB.set_Value(j, pFeaaaa.get_Value(j));
+                                        pShpFeatureBuffer.set_Value(j, pMemFeature.get_Value(j));
                                     }
                                 }
 
-                                pFeaaaa = pFearCur.NextFeature();
-                                pFeatCur.InsertFeature(pFBBB);
+                                pMemFeature = pMemFeatCur.NextFeature();
+                                pFeatCur.InsertFeature(pShpFeatureBuffer);
 
                                 if (m % 100 == 0)
                                 {
@@ -349,7 +349,7 @@ namespace ShapeMove
                                 frm1.tsFeature.Text = "保存要素：" + m.ToString() + "/" + w.ToString();
                                 Application.DoEvents();
 
-                                pFBBB = pFCr.CreateFeatureBuffer();
+                                pShpFeatureBuffer = pFCr.CreateFeatureBuffer();
                             }
 
                             //返回
@@ -377,9 +377,9 @@ namespace ShapeMove
             {
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCursor);
             }
-            if (pFearCur != null)
+            if (pMemFeatCur != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFearCur);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(pMemFeatCur);
             }
             if (pFeatCur != null)
             {
@@ -552,9 +552,9 @@ namespace ShapeMove
                     string dir = getDirectory();
                     string nLyrName = (pFC1 as IDataset).Name + "New";
                     //创建临时要素集
-                    IWorkspaceFactory famWS = new InMemoryWorkspaceFactoryClass();
-                    IWorkspaceName qpName = famWS.Create("", "TempWorkspace", null, 0);
-                    IWorkspace pWS = (qpName as IName).Open() as IWorkspace;
+                    IWorkspaceFactory pWSF = new InMemoryWorkspaceFactoryClass();
+                    IWorkspaceName pWSName = pWSF.Create("", "TempWorkspace", null, 0);
+                    IWorkspace pWS = (pWSName as IName).Open() as IWorkspace;
                     IFeatureWorkspace pFWS = pWS as IFeatureWorkspace;
                     IFeatureClass pFC = pFWS.CreateFeatureClass(nLyrName, pFeas, null, null, esriFeatureType.esriFTSimple, "shape", "");
 
@@ -656,7 +656,7 @@ namespace ShapeMove
         private System.Windows.Forms.TextBox txtA;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.TextBox txtk2;
-        private System.Windows.Forms.Label dsadsa;
+        private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.TextBox txtB;
 
@@ -681,7 +681,7 @@ namespace ShapeMove
             this.txtA = new System.Windows.Forms.TextBox();
             this.label3 = new System.Windows.Forms.Label();
             this.txtk2 = new System.Windows.Forms.TextBox();
-            this.dsadsa = new System.Windows.Forms.Label();
+            this.label4 = new System.Windows.Forms.Label();
             this.btnOK = new System.Windows.Forms.Button();
             this.txtB = new System.Windows.Forms.TextBox();
             this.SuspendLayout();
@@ -737,14 +737,14 @@ namespace ShapeMove
             this.txtk2.TabIndex = 5;
             this.txtk2.Text = "0.99999";
             // 
-            // dsadsa
+            // label4
             // 
-            this.dsadsa.AutoSize = true;
-            this.dsadsa.Location = new System.Drawing.Point(190, 46);
-            this.dsadsa.Name = "dsadsa";
-            this.dsadsa.Size = new System.Drawing.Size(11, 12);
-            this.dsadsa.TabIndex = 6;
-            this.dsadsa.Text = "b";
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(190, 46);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(11, 12);
+            this.label4.TabIndex = 6;
+            this.label4.Text = "b";
             // 
             // btnOK
             // 
@@ -771,7 +771,7 @@ namespace ShapeMove
             this.ClientSize = new System.Drawing.Size(332, 116);
             this.Controls.Add(this.txtB);
             this.Controls.Add(this.btnOK);
-            this.Controls.Add(this.dsadsa);
+            this.Controls.Add(this.label4);
             this.Controls.Add(this.txtk2);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.txtA);
