@@ -293,7 +293,6 @@ namespace dlgOffset
         
         private void btnOK_Click(object sender, EventArgs e)
         {
-            Stopwatch stopwatch = new Stopwatch();
             startTransform();
         }
 

@@ -40,15 +40,14 @@ namespace ShapeMove
          m_category = "CustomCommands";
          m_message = "AreaTool";
          m_name = "CustomCommands_AreaTool";
-         Measure  om=new Measure(); 
-         oMeasure = om;
+         oMeasure = new Measure();
          Prj = Convert.ToDouble(prj);      
          polygonSymbol = new SimpleFillSymbolClass();
          IRgbColor color1 = new RgbColorClass();
          color1.Red = 200;
          color1.Blue = 0;
          color1.Green = 0;
-         polygonSymbol.Color = (IColor)color1;
+         polygonSymbol.Color = color1;
          polygonSymbol.Style = esriSimpleFillStyle.esriSFSDiagonalCross;
          m_HookHelper = new HookHelperClass();
          frm = form;

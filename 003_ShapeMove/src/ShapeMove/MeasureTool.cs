@@ -30,9 +30,9 @@ namespace ShapeMove
         private ILineSymbol pLineSymbol=null;
         private ITextSymbol pTextSymbol =null;
         private bool m_bInUse;
-        private double totalLength = Convert.ToDouble(0);
-		private double temptotalLength = Convert.ToDouble(0);
-		private double tempDistance = Convert.ToDouble(0);
+        private double totalLength = 0;
+		private double temptotalLength = 0;
+		private double tempDistance = 0;
         frmMain frm ;
         IPointCollection oCol=null;
         Measure oMeasure=null;
@@ -63,12 +63,10 @@ namespace ShapeMove
             color.Red = 255;
             color.Blue = 0;
             color.Green = 0;
-            pLineSymbol.Color = (IColor)color;
+            pLineSymbol.Color = color;
             Prj = Convert.ToDouble(prj);
-            IPointCollection col = new MultipointClass();
-            oCol = col;
-            Measure  om=new Measure();       
-            oMeasure = om;
+            oCol = new MultipointClass();
+            oMeasure = new Measure();
 
             m_HookHelper = new HookHelperClass();
             frm = form;
@@ -161,7 +159,7 @@ namespace ShapeMove
     {
         #region 变量
         private const int MAX = 10000;
-        private const double PI = 3.1415926535897932;
+        private const double PI = Math.PI;
      
         private double BB;
         private double LL;

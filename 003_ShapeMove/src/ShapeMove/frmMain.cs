@@ -27,8 +27,7 @@ namespace ShapeMove
         {
             InitializeComponent(); 
             axTOCControl1.SetBuddyControl(axMapControl1);
-            Measure o = new Measure();
-            oMeasure = o;
+            oMeasure = new Measure();
             //订阅事件
             FormClosing += new FormClosingEventHandler(frmMain_FormClosing);
             TSClear.Click += new EventHandler(this.TSClear_Click);

@@ -128,7 +128,7 @@ namespace ShapeMove
                         newFeatLayer.Name = (pCopyFC as IDataset).Name;
 
                         //增加图层，并刷新
-                        frm1.mapcon.Map.AddLayer(newFeatLayer as ILayer);
+                        frm1.mapcon.Map.AddLayer(newFeatLayer);
 
                         Application.DoEvents();
                         frm1.mapcon.Refresh();
@@ -520,7 +520,7 @@ namespace ShapeMove
                 pSFE.Name_2 = "shape";
                 pSFE.Type_2 = esriFieldType.esriFieldTypeGeometry;
 
-                IGeometryDef pGeoDef = (IGeometryDef)new GeometryDef();
+                IGeometryDef pGeoDef = new GeometryDef();
                 IGeometryDefEdit pGeoDefE = (IGeometryDefEdit)pGeoDef;
                 pGeoDefE.GeometryType_2 = pType;
                 pGeoDefE.SpatialReference_2 = frm1.mapcon.SpatialReference;
@@ -593,7 +593,7 @@ namespace ShapeMove
                 pSFE.Name_2 = "shape";
                 pSFE.Type_2 = esriFieldType.esriFieldTypeGeometry;
 
-                IGeometryDef pGeoDef = (IGeometryDef)new GeometryDef();
+                IGeometryDef pGeoDef = new GeometryDef();
                 IGeometryDefEdit pGeoDefE = (IGeometryDefEdit)pGeoDef;
                 pGeoDefE.GeometryType_2 = pType;
                 pGeoDefE.SpatialReference_2 = frm1.mapcon.SpatialReference;
