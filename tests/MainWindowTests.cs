@@ -167,6 +167,26 @@ namespace ShapeMove.Tests
             length.Enabled = area.Enabled = true;
             RightClick(map, 10, 10);
             Assert.False(length.Enabled || area.Enabled);
+
+            // a raster layer is known by its type, not by the extension in its name
+            raster.Name = "影像";
+            length.Enabled = area.Enabled = true;
+            RightClick(map, 10, 10);
+            Assert.False(length.Enabled || area.Enabled);
+            Ui.Click(form, "TSMLength_Click");
+            Assert.IsType<MeasureTool>(map.CurrentTool);
+        }
+
+        [Fact]
+        public void MapMenuMeasuresAFeatureOfMoreThan20000Vertices()
+        {
+            double[] xy = Enumerable.Range(0, 20001).SelectMany(i => new[] { 500000 + 3.0 * i / 20000, 3000000 }).Concat(new double[] { 500003, 3000004, 500000, 3000000 }).ToArray();
+            Layer("triangle", esriGeometryType.esriGeometryPolygon, Data.Shape(true, xy));
+            IFeatureLayer polygons = (IFeatureLayer)map.get_Layer(0);
+            map.Map.SelectFeature(polygons, Data.Rows(polygons.FeatureClass)[0]);
+            RightClick(map, 10, 10);
+            Assert.Equal(new[] { "周长:12.000000 米" }, Ui.Click(form, "TSLength_Click"));
+            Assert.Equal(new[] { "面积:6.000 平方米" }, Ui.Click(form, "TSArea_Click"));
         }
 
         /// <summary>Each dialog closes at its own licence check; showing the closed dialog then throws, as on Windows.</summary>
@@ -200,14 +220,17 @@ namespace ShapeMove.Tests
             Assert.Equal(new[] { 7.0, 6.0, 12.0 }, new[] { length, area, perimeter });
         }
 
-        [Fact]
-        public void AnotherZoneIsCarriedIntoThe114Zone()
+        /// <summary>North of 45 degrees the footpoint latitude's iteration swings about its value before it settles.</summary>
+        [Theory]
+        [InlineData(3000000)]
+        [InlineData(5500000)]
+        public void AnotherZoneIsCarriedIntoThe114Zone(double north)
         {
             Func<int, CoordinateSystem> zone = cm => (CoordinateSystem)new CoordinateSystemFactory().CreateFromWkt(
                 "PROJCS[\"GK\",GEOGCS[\"GCS_Xian_1980\",DATUM[\"D_Xian_1980\",SPHEROID[\"Xian_1980\",6378140.0,298.257]],PRIMEM[\"Greenwich\",0.0],UNIT[\"Degree\",0.0174532925199433]],"
                 + "PROJECTION[\"Transverse_Mercator\"],PARAMETER[\"False_Easting\",500000.0],PARAMETER[\"False_Northing\",0.0],PARAMETER[\"Central_Meridian\"," + cm + "],PARAMETER[\"Scale_Factor\",1.0],PARAMETER[\"Latitude_Of_Origin\",0.0],UNIT[\"Meter\",1.0]]");
             MathTransform to114 = new CoordinateTransformationFactory().CreateFromCoordinateSystems(zone(111), zone(114)).MathTransform;
-            double[] x = { 600000, 601000, 601000 }, y = { 3000000, 3000000, 3001000 };
+            double[] x = { 600000, 601000, 601000 }, y = { north, north, north + 1000 };
             double[][] carried = Enumerable.Range(0, 3).Select(i => to114.Transform(new[] { x[i], y[i] })).ToArray();
             double expected = Math.Abs(carried[0][0] * (carried[1][1] - carried[2][1]) + carried[1][0] * (carried[2][1] - carried[0][1]) + carried[2][0] * (carried[0][1] - carried[1][1])) / 2;
 

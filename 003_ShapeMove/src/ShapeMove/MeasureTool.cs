@@ -258,7 +258,7 @@ namespace ShapeMove
             double B = B0;
 
             double temp = (pX - F(B)) / a0;//reverse function
-            while (temp - B > 0.00000000001)
+            while (Math.Abs(temp - B) > 0.00000000001)
             {
                 B = temp;
                 temp = (pX - F(B)) / a0;//reverse function      
@@ -280,7 +280,7 @@ namespace ShapeMove
             eta2 = e2 / (1 - e2) * Math.Cos(B) * Math.Cos(B);
             N = a / Math.Sqrt(1 - e2 * Math.Sin(B) * Math.Sin(B));
 
-            BB = (B - 0.5 * V * V * t * (Math.Pow(y / N, 2) - (1.0 / 12.0) * (5 + 3 * t * t + eta2 - 9 * eta2 * t * t) * Math.Pow(y / N, 4) + (1.0 / 360.0) * (61 + 90 * t * t + 45 * t * t) * Math.Pow(y / N, 6)))*180/PI;
+            BB = (B - 0.5 * V * V * t * (Math.Pow(y / N, 2) - (1.0 / 12.0) * (5 + 3 * t * t + eta2 - 9 * eta2 * t * t) * Math.Pow(y / N, 4) + (1.0 / 360.0) * (61 + 90 * t * t + 45 * Math.Pow(t, 4)) * Math.Pow(y / N, 6)))*180/PI;
 
 //计算度分秒
             int B1;//度
@@ -325,8 +325,8 @@ namespace ShapeMove
 
             if (n < 3)
             { Area = 0; return 0; };
-            double[] xtemp = new double[20000];
-            double[] ytemp = new double[20000];
+            double[] xtemp = new double[n + 1];
+            double[] ytemp = new double[n + 1];
             double S = 0.0;
 
             if (iProjType == -1)//高斯投影正算
@@ -407,8 +407,8 @@ namespace ShapeMove
           if (n < 2)
           { Length = 0; return 0; };
            
-            double[] xtemp = new double[20000];
-            double[] ytemp = new double[20000];
+            double[] xtemp = new double[n + 1];
+            double[] ytemp = new double[n + 1];
             double S = 0.0;
 
             if (iProjType == -1)//高斯投影正算
@@ -477,8 +477,8 @@ namespace ShapeMove
 
             if (n < 3)
             { Length = 0; return 0; };
-            double[] xtemp = new double[20000];
-            double[] ytemp = new double[20000];
+            double[] xtemp = new double[n + 1];
+            double[] ytemp = new double[n + 1];
             double S = 0.0;
 
             if (iProjType == -1)//高斯投影正算

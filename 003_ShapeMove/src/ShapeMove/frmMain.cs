@@ -57,7 +57,7 @@ namespace ShapeMove
             if (axMapControl1.LayerCount == 0) { return; }
             ILayer pLayer = axMapControl1.Map.get_Layer(0);
             ESRI.ArcGIS.Geometry.ISpatialReference pSpatial;
-            if (pLayer.Name.Contains(".img") || pLayer.Name.Contains(".tif"))
+            if (pLayer is IRasterLayer)
             {
                 IRasterLayer pRasterLayer = pLayer as IRasterLayer;
                 IRaster pRaster = pRasterLayer.Raster;
@@ -101,7 +101,7 @@ namespace ShapeMove
             if (axMapControl1.LayerCount == 0) { return; }
             ILayer pLayer = axMapControl1.Map.get_Layer(0);
             ESRI.ArcGIS.Geometry.ISpatialReference pSpatial;
-            if (pLayer.Name.Contains(".img") || pLayer.Name.Contains(".tif"))
+            if (pLayer is IRasterLayer)
             {
                 IRasterLayer pRasterLayer = pLayer as IRasterLayer;
                 IRaster pRaster = pRasterLayer.Raster;
@@ -185,10 +185,12 @@ namespace ShapeMove
                     }
                     double dCentMedian = Convert.ToDouble(strCentMedian);
                     int iErr = clsOfset.ToGdlayer(pOrgFeatCls[i], 1, 0, dCentMedian, ref pAddFeatCls);
+                    if (iErr == 0) { MessageBox.Show("图层 " + strFeatClsName + "转换错误！"); }
                     pResFeatCls.Add(pAddFeatCls);
                 }
                 for (int i = 0; i < pResFeatCls.Count; i++)
                 {
+                    if (pResFeatCls[i] == null) { continue; }
                     ESRI.ArcGIS.Carto.IFeatureLayer pFLayer = new FeatureLayerClass();
                     pFLayer.Name = (pOrgFeatCls[i] as IDataset).Name + "叠加";
                     pFLayer.FeatureClass = pResFeatCls[i];
@@ -324,7 +326,7 @@ namespace ShapeMove
                 ESRI.ArcGIS.Geodatabase.IFeature pFeature = pEnumFeature.Next();
                 ESRI.ArcGIS.Geometry.ISpatialReference pSpatial;
                 //选择结果预判
-                if (pLayer.Name.Contains(".img") || pLayer.Name.Contains(".tif")) //影像图层
+                if (pLayer is IRasterLayer) //影像图层
                 {
                     IRasterLayer pRasterLayer = pLayer as IRasterLayer;
                     IRaster pRaster = pRasterLayer.Raster;
@@ -401,8 +403,8 @@ namespace ShapeMove
             if (pFeature == null)
                 return;
             ESRI.ArcGIS.Geometry.IPointCollection infromation = pFeature.Shape as ESRI.ArcGIS.Geometry.IPointCollection;
-            double[] x = new double[20000];
-            double[] y = new double[20000];
+            double[] x = new double[infromation.PointCount];
+            double[] y = new double[infromation.PointCount];
             for (int i = 0; i < infromation.PointCount; i++)
             {
                 x[i] = infromation.get_Point(i).X;
@@ -423,8 +425,8 @@ namespace ShapeMove
             if (pFeature == null)
                 return;
             ESRI.ArcGIS.Geometry.IPointCollection infromation = pFeature.Shape as ESRI.ArcGIS.Geometry.IPointCollection;
-            double[] x = new double[20000];
-            double[] y = new double[20000];
+            double[] x = new double[infromation.PointCount];
+            double[] y = new double[infromation.PointCount];
             for (int i = 0; i < infromation.PointCount; i++)
             {
                 x[i] = infromation.get_Point(i).X;
@@ -467,7 +469,7 @@ namespace ShapeMove
                 }
                 axTOCControl1.Update();
             }
-            catch { }
+            catch { MessageBox.Show("删除图层失败！"); }
         }
         public void OpenAttributeTable()
         {
@@ -545,7 +547,7 @@ namespace ShapeMove
                 dataFrm.gridData.Refresh();
                 dataFrm.Show();
             }
-            catch { }
+            catch { MessageBox.Show("打开属性表失败！"); }
         }
 
         public void DeleteAllLayers()

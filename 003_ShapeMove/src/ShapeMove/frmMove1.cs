@@ -257,133 +257,148 @@ namespace ShapeMove
             IFeatureClass pFCr = null;
             IFeatureCursor pFeatCur = null;
             IFeatureCursor pMemFeatCur = null;
+            IFeatureCursor pFeatureCursor = null;
+            IFeatureCursor pFeatCursor = null;
 
             if (FC == null)
             {
                 return null;
             }
 
-            //查询所有feature
-            IFeatureCursor pFeatureCursor = FC.Search(null, false);
-            w = FC.FeatureCount(null);
-            IFeature pFeature = pFeatureCursor.NextFeature();
-
-            t = FC.ShapeType;
-            if (mode == "Quality")
+            try
             {
-                createSHP(t);
-                //生成shapefile
-                newFC = getNewFC();
-            }
-            else if (mode == "Performance")
-            {
-                //生成featurecalss
-                newFC = createFC(t);
-            }
+                //查询所有feature
+                pFeatureCursor = FC.Search(null, false);
+                w = FC.FeatureCount(null);
+                IFeature pFeature = pFeatureCursor.NextFeature();
 
-            IFeatureBuffer pFeatureBuffer = newFC.CreateFeatureBuffer();
-            IFeature pFea = pFeatureBuffer as IFeature;
+                t = FC.ShapeType;
+                if (mode == "Quality")
+                {
+                    //生成shapefile
+                    if (createSHP(t))
+                        newFC = getNewFC();
+                }
+                else if (mode == "Performance")
+                {
+                    //生成featurecalss
+                    newFC = createFC(t);
+                }
 
-            IFeatureCursor pFeatCursor = newFC.Insert(true);
+                if (newFC == null)
+                {
+                    return null;
+                }
 
-            while(pFeature != null)
-            {
-                i++;
+                IFeatureBuffer pFeatureBuffer = newFC.CreateFeatureBuffer();
+                IFeature pFea = pFeatureBuffer as IFeature;
 
-                Application.DoEvents();
-                frm1.tsFeature.Text = "转换要素：" + i.ToString() + "/" + w.ToString();
-                Application.DoEvents();
+                pFeatCursor = newFC.Insert(true);
 
-                moveGeo(pFeature, pFeatCursor, pFeatureBuffer, pFea, i);
-                pFeature = pFeatureCursor.NextFeature();
-            }
+                while(pFeature != null)
+                {
+                    i++;
 
-            if (mode == "Performance")
-            {
-                try
-                {             
-                    string dir = getDirectory();
-                    string lyrName = (pFC1 as IDataset).Name + "New";
+                    Application.DoEvents();
+                    frm1.tsFeature.Text = "转换要素：" + i.ToString() + "/" + w.ToString();
+                    Application.DoEvents();
+
+                    moveGeo(pFeature, pFeatCursor, pFeatureBuffer, pFea, i);
+                    pFeature = pFeatureCursor.NextFeature();
+                }
+
+                if (mode == "Performance")
+                {
                     try
-                    {
-                        //将内存shapfile保存成硬盘shapefile
-                        if (pFC1 != null)
+                    {             
+                        string dir = getDirectory();
+                        string lyrName = (pFC1 as IDataset).Name + "New";
+                        try
                         {
-                            pMemFeatCur = newFC.Search(null, false);
-                            IFeature pMemFeature = pMemFeatCur.NextFeature();
-
-                            createSHP(newFC.ShapeType);
-                            pFCr = getNewFC();
-
-                            IFeatureBuffer pShpFeatureBuffer = pFCr.CreateFeatureBuffer();
-                            IFeature pFea2 = pShpFeatureBuffer as IFeature;
-
-                            pFeatCur = pFCr.Insert(true);
-
-                            while (pMemFeature != null)
+                            //将内存shapfile保存成硬盘shapefile
+                            if (pFC1 != null)
                             {
-                                m++;
+                                pMemFeatCur = newFC.Search(null, false);
+                                IFeature pMemFeature = pMemFeatCur.NextFeature();
 
-                                pShpFeatureBuffer.Shape = pMemFeature.Shape;
-
-                                for (int j = 0; j < pMemFeature.Fields.FieldCount; j++)
+                                if (!createSHP(newFC.ShapeType))
                                 {
-                                    IField pField = pMemFeature.Fields.get_Field(j);
-                                    if (pField.Type != esriFieldType.esriFieldTypeGeometry && pField.Type != esriFieldType.esriFieldTypeOID)
+                                    return newFC;
+                                }
+                                pFCr = getNewFC();
+
+                                IFeatureBuffer pShpFeatureBuffer = pFCr.CreateFeatureBuffer();
+                                IFeature pFea2 = pShpFeatureBuffer as IFeature;
+
+                                pFeatCur = pFCr.Insert(true);
+
+                                while (pMemFeature != null)
+                                {
+                                    m++;
+
+                                    pShpFeatureBuffer.Shape = pMemFeature.Shape;
+
+                                    for (int j = 0; j < pMemFeature.Fields.FieldCount; j++)
                                     {
-                                        pShpFeatureBuffer.set_Value(j, pMemFeature.get_Value(j));
+                                        IField pField = pMemFeature.Fields.get_Field(j);
+                                        if (pField.Type != esriFieldType.esriFieldTypeGeometry && pField.Type != esriFieldType.esriFieldTypeOID)
+                                        {
+                                            pShpFeatureBuffer.set_Value(j, pMemFeature.get_Value(j));
+                                        }
                                     }
-                                }
 
-                                pMemFeature = pMemFeatCur.NextFeature();
-                                pFeatCur.InsertFeature(pShpFeatureBuffer);
+                                    pMemFeature = pMemFeatCur.NextFeature();
+                                    pFeatCur.InsertFeature(pShpFeatureBuffer);
 
-                                if (m % 100 == 0)
-                                {
+                                    if (m % 100 == 0)
+                                    {
+                                        pFeatCur.Flush();
+                                    }
+
                                     pFeatCur.Flush();
+
+                                    Application.DoEvents();
+                                    frm1.tsFeature.Text = "保存要素：" + m.ToString() + "/" + w.ToString();
+                                    Application.DoEvents();
+
+                                    pShpFeatureBuffer = pFCr.CreateFeatureBuffer();
                                 }
 
-                                pFeatCur.Flush();
-
-                                Application.DoEvents();
-                                frm1.tsFeature.Text = "保存要素：" + m.ToString() + "/" + w.ToString();
-                                Application.DoEvents();
-
-                                pShpFeatureBuffer = pFCr.CreateFeatureBuffer();
+                                //返回
+                                newFC = pFCr;
                             }
-
-                            //返回
-                            newFC = pFCr;
                         }
+                        catch (Exception err)
+                        {
+                            MessageBox.Show("生成shapefile错误！");
+                        }
+
                     }
                     catch (Exception err)
                     {
-                        MessageBox.Show("生成shapefile错误！");
+                        MessageBox.Show("保存shp失败！");
                     }
-
                 }
-                catch (Exception err)
+            }
+            finally
+            {
+                //释放内存占用的资源（计算机不知道托管对象具体啥时候用完?只能手动释放不托管的资源）
+                if (pFeatureCursor != null)
                 {
-                    MessageBox.Show("保存shp失败！");
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
                 }
-            }
-
-            //释放内存占用的资源（计算机不知道托管对象具体啥时候用完?只能手动释放不托管的资源）
-            if (pFeatureCursor != null)
-            {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
-            }
-            if (pFeatCursor != null)
-            {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCursor);
-            }
-            if (pMemFeatCur != null)
-            {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pMemFeatCur);
-            }
-            if (pFeatCur != null)
-            {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCur);
+                if (pFeatCursor != null)
+                {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCursor);
+                }
+                if (pMemFeatCur != null)
+                {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pMemFeatCur);
+                }
+                if (pFeatCur != null)
+                {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCur);
+                }
             }
 
             return newFC;
@@ -580,7 +595,7 @@ namespace ShapeMove
         /// 创建shp
         /// </summary>
         /// <param name="pType">点对象类型</param>
-        private void createSHP(esriGeometryType pType)
+        private bool createSHP(esriGeometryType pType)
         {
             try
             {
@@ -636,11 +651,12 @@ namespace ShapeMove
 
                     pFWS.CreateFeatureClass(newLyrName + ".shp", pFeas, null, null, esriFeatureType.esriFTSimple, "shape", "");
                 }
+                return true;
             }
             catch (Exception err)
             {
                 MessageBox.Show("生成shapefile错误！");
-                return;
+                return false;
             }
         }
 
