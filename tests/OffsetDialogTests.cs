@@ -62,6 +62,16 @@ namespace ShapeMove.Tests
         }
 
         [Fact]
+        public void NoInputFilesStops()
+        {
+            string folder = Data.NewFolder();
+            frmOffset form = Ui.BehindLicenceCheck(() => new frmOffset());
+            ChooseOutputFolder(form, Directory.CreateDirectory(folder + "/out").FullName);
+
+            Assert.Equal("未指定输出路径！", Ui.Click(form, "btnOK_Click")[0]);
+        }
+
+        [Fact]
         public void AMeridianNotListedStopsBeforeConverting()
         {
             string folder = Data.NewFolder();

@@ -105,15 +105,25 @@ namespace ShapeMove.Tests
         }
 
         [Fact]
-        public void NoOutputFolderStops()
+        public void NoInputFilesOrNoOutputFolderStops()
         {
             string folder = Data.NewFolder();
             Data.Raster(folder + "/a.tif", Cm114, 500000, 3000000, 10);
             frmRasterOffset form = Ui.BehindLicenceCheck(() => new frmRasterOffset());
+            Assert.Equal("未指定待转换图层！", Ui.Click(form, "btnOK_Click")[0]);
             Ui.Click(form, "btnInputFile_Click", Ui.OpenFiles(folder + "/a.tif"));
 
             Assert.Equal("未指定输出路径！", Ui.Click(form, "btnOK_Click")[0]);
             Assert.Contains("处理完成！总数：1 成功：0 失败：1", File.ReadAllText(folder + "/Log/log.txt"));
+        }
+
+        [Fact]
+        public void ViewLogCreatesTheLogBeforeAnyConversion()
+        {
+            string folder = Data.NewFolder();
+            frmRasterOffset form = Ui.BehindLicenceCheck(() => new frmRasterOffset());
+            Ui.Click(form, "btnViewLog_Click");
+            Assert.True(File.Exists(folder + "/Log/log.txt"));
         }
     }
 }

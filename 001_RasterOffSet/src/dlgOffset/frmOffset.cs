@@ -41,6 +41,7 @@ namespace dlgOffset
         public frmOffset()
         {
             InitializeComponent();
+            lstView.Items.Clear();
             offset = new GDOffset();
             btnInputFile.Click += new System.EventHandler(btnInputFile_Click);
             btnClear.Click += new System.EventHandler(btnClear_Click);

@@ -64,6 +64,7 @@ namespace dlgOffset
         public frmRasterOffset()
         {
             InitializeComponent();
+            lstView.Items.Clear();
             //bind event
             btnInputFile.Click+=new EventHandler(btnInputFile_Click);
             btnInputFolder.Click += new EventHandler(btnInputFolder_Click);
@@ -84,6 +85,7 @@ namespace dlgOffset
             FileInfo fi = new FileInfo(logPath);
             try
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(logPath));
                 if (fi.Exists == true)
                 {
                    Process.Start(logPath);
