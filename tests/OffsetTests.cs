@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ESRI.ArcGIS.Geodatabase;
@@ -30,8 +31,11 @@ namespace ShapeMove.Tests
             string points = Data.Shapefile(folder + "/points.shp", esriGeometryType.esriGeometryPoint, Cm114, Data.Point(500000, 3000000), Data.Point(501000, 3002000));
             string lines = Data.Shapefile(folder + "/lines.shp", esriGeometryType.esriGeometryPolyline, Cm114, Data.Shape(false, 500000, 3000000, 500300, 3000400, 500300, 3001000));
             string polygons = Data.Shapefile(folder + "/polygons.shp", esriGeometryType.esriGeometryPolygon, Cm114, Data.Shape(true, 500000, 3000000, 500300, 3000000, 500000, 3000400, 500000, 3000000));
+            MultipointClass multipoint = new MultipointClass();
+            multipoint.Parts.Add(new List<PointClass> { (PointClass)Data.Point(500000, 3000000), (PointClass)Data.Point(500300, 3000400) });
+            string multipoints = Data.Shapefile(folder + "/multipoints.shp", esriGeometryType.esriGeometryMultipoint, Cm114, multipoint);
 
-            foreach (string path in new[] { points, lines, polygons })
+            foreach (string path in new[] { points, lines, polygons, multipoints })
             {
                 IFeature[] input = Data.Rows(Data.Open(path)).ToArray();
                 IFeatureClass output = Offset(path, 1, 114);

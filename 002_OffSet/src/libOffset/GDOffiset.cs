@@ -88,15 +88,17 @@ namespace libOffset
         private int Transform(IFeatureClass InPutLayer, IFeatureClass TempLayer, out IFeatureClass OutPutLayer)
         {
             OutPutLayer = null;
+            IFeatureCursor pFeatureCursor = null;
+            IFeatureCursor pFeatCur = null;
             try
             {
                 long i = 0;
-                IFeatureCursor pFeatureCursor = InPutLayer.Search(null, false);
+                pFeatureCursor = InPutLayer.Search(null, false);
                 IFeature pFeat = pFeatureCursor.NextFeature();
-                esriGeometryType ef = pFeat.Shape.GeometryType;
+                esriGeometryType ef = InPutLayer.ShapeType;
                 IFeatureBuffer pFeaBuf = TempLayer.CreateFeatureBuffer();
                 IFeature pF = pFeaBuf as IFeature;
-                IFeatureCursor pFeatCur = TempLayer.Insert(true);
+                pFeatCur = TempLayer.Insert(true);
 
                 while (pFeat != null)
                 {
@@ -104,7 +106,6 @@ namespace libOffset
                     moveGeo(pFeat, pFeatCur, pFeaBuf, pF, i);
                     pFeat = pFeatureCursor.NextFeature();
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
 
                 OutPutLayer = TempLayer;
                 return 1;
@@ -112,6 +113,11 @@ namespace libOffset
             catch
             {
                 return 0;
+            }
+            finally
+            {
+                if (pFeatureCursor != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
+                if (pFeatCur != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCur);
             }
         }
 
@@ -124,9 +130,9 @@ namespace libOffset
             apoint.PutCoords(0, 0);
 
             if (pgeo == null) return;
-            if (pgeo.Shape.GeometryType == esriGeometryType.esriGeometryPoint)
+            if (pgeo.Shape.GeometryType == esriGeometryType.esriGeometryPoint || pgeo.Shape.GeometryType == esriGeometryType.esriGeometryMultipoint)
             {
-                IPoint pP = pgeo.Shape as IPoint;
+                IGeometry pP = pgeo.Shape;
                 ITransform2D pt = pP as ITransform2D;
                 pt.Scale(apoint, xScale, yScale);
                 pt.Move(xOffset, yOffset);
@@ -137,7 +143,7 @@ namespace libOffset
                     IField F = pgeo.Fields.get_Field(j);
                     if (F.Type != esriFieldType.esriFieldTypeOID && F.Type != esriFieldType.esriFieldTypeGeometry) //字段类型
                     {
-                        pFeatureBuffer.set_Value(j, pgeo.get_Value(j));
+                        pFeatureBuffer.set_Value(pFeatureBuffer.Fields.FindField(F.Name), pgeo.get_Value(j));
                     }
                 }
                 pFeatCur.InsertFeature(pFeatureBuffer);
@@ -163,7 +169,7 @@ namespace libOffset
                     IField F = pgeo.Fields.get_Field(j);
                     if (F.Type != esriFieldType.esriFieldTypeOID && F.Type != esriFieldType.esriFieldTypeGeometry) //字段类型
                     {
-                        pFeatureBuffer.set_Value(j, pgeo.get_Value(j));
+                        pFeatureBuffer.set_Value(pFeatureBuffer.Fields.FindField(F.Name), pgeo.get_Value(j));
                     }
                 }
                 pFeatCur.InsertFeature(pFeatureBuffer);
@@ -191,7 +197,7 @@ namespace libOffset
                     IField F = pgeo.Fields.get_Field(j);
                     if (F.Type != esriFieldType.esriFieldTypeOID && F.Type != esriFieldType.esriFieldTypeGeometry) //字段类型
                     {
-                        pFeatureBuffer.set_Value(j, pgeo.get_Value(j));
+                        pFeatureBuffer.set_Value(pFeatureBuffer.Fields.FindField(F.Name), pgeo.get_Value(j));
                     }
                 }
                 pFeatCur.InsertFeature(pFeatureBuffer);
@@ -206,9 +212,10 @@ namespace libOffset
         private int createFC(IFeatureClass pFC, out IFeatureClass outFC)
         {
             outFC = null;
+            IFeatureCursor pFeatureCursor = null;
             try
             {
-                IFeatureCursor pFeatureCursor = pFC.Search(null, false);
+                pFeatureCursor = pFC.Search(null, false);
                 IFeature pFeat = pFeatureCursor.NextFeature();
 
                 IFields pFields = new FieldsClass();
@@ -219,7 +226,7 @@ namespace libOffset
                 pFieldEdit.Type = esriFieldType.esriFieldTypeGeometry;
                 IGeometryDef pGeomDef = new GeometryDefClass();
                 IGeometryDefEdit pGeomDefEdit = pGeomDef as IGeometryDefEdit;
-                pGeomDefEdit.GeometryType = pFeat.Shape.GeometryType;
+                pGeomDefEdit.GeometryType = pFC.ShapeType;
                 IFeatureLayer pFL = new FeatureLayerClass();
                 pFL.FeatureClass = pFC;
                 pGeomDefEdit.SpatialReference = (pFL as IGeoDataset).SpatialReference;
@@ -252,13 +259,16 @@ namespace libOffset
                     IFeatureWorkspace pFW = (IFeatureWorkspace)pW;
                     IFeatureClass pNewFC = pFW.CreateFeatureClass(newFCName, pFields, null, null, esriFeatureType.esriFTSimple, "shape", "");
                     outFC = pNewFC;
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
                 }
                 return 1;
             }
             catch
             {
                 return 0;
+            }
+            finally
+            {
+                if (pFeatureCursor != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
             }
         }
     }

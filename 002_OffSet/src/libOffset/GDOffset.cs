@@ -787,10 +787,10 @@ namespace libOffset
             {
                 return;
             }
-            if (pgeo.Shape.GeometryType == esriGeometryType.esriGeometryPoint)
+            if (pgeo.Shape.GeometryType == esriGeometryType.esriGeometryPoint || pgeo.Shape.GeometryType == esriGeometryType.esriGeometryMultipoint)
             {
 
-                IPoint p = pgeo.Shape as IPoint;
+                IGeometry p = pgeo.Shape;
                 ITransform2D trans2 = p as ITransform2D;
                 trans2.Scale(originPoint, xScale, yScale);
                 trans2.Move(xOffset, yOffset);
@@ -950,10 +950,10 @@ namespace libOffset
             {
                 return;
             }
-            if (pgeo.Shape.GeometryType == esriGeometryType.esriGeometryPoint)
+            if (pgeo.Shape.GeometryType == esriGeometryType.esriGeometryPoint || pgeo.Shape.GeometryType == esriGeometryType.esriGeometryMultipoint)
             {
 
-                IPoint p = pgeo.Shape as IPoint;
+                IGeometry p = pgeo.Shape;
                 ITransform2D trans2 = p as ITransform2D;
                 trans2.Move(-xOffset, -yOffset);
                 //新偏移后坐标的缩放变换有到原点的偏移，记录缩放是在原点处的
@@ -1104,6 +1104,8 @@ namespace libOffset
         private int ReverseTransform(IFeatureClass InPutLayer, IFeatureClass TempLayer, out IFeatureClass OutPutLayer)
         {
             OutPutLayer = null;
+            IFeatureCursor pFeaCur = null;
+            IFeatureCursor ifeatCursor = null;
             try
             {
                 long index = 0;
@@ -1114,7 +1116,7 @@ namespace libOffset
                     return 1;
                 }
 
-                IFeatureCursor pFeaCur = InPutLayer.Search(null, false);
+                pFeaCur = InPutLayer.Search(null, false);
                 IFeature pLyFea = pFeaCur.NextFeature();
 
                 esriGeometryType geoTyp = pLyFea.Shape.GeometryType;
@@ -1122,7 +1124,7 @@ namespace libOffset
                 IFeatureBuffer featureBuffer = TempLayer.CreateFeatureBuffer();
                 IFeature pFea = featureBuffer as IFeature;
 
-                IFeatureCursor ifeatCursor = TempLayer.Insert(true);
+                ifeatCursor = TempLayer.Insert(true);
 
 
                 while (pLyFea != null)
@@ -1137,7 +1139,6 @@ namespace libOffset
 
                     pLyFea = pFeaCur.NextFeature();
                 }
-                if (System.Runtime.InteropServices.Marshal.IsComObject(pFeaCur)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeaCur);
                 OutPutLayer = TempLayer;
                 return 1;
             }
@@ -1145,6 +1146,11 @@ namespace libOffset
             catch
             {
                 return 0;
+            }
+            finally
+            {
+                if (pFeaCur != null && System.Runtime.InteropServices.Marshal.IsComObject(pFeaCur)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeaCur);
+                if (ifeatCursor != null && System.Runtime.InteropServices.Marshal.IsComObject(ifeatCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ifeatCursor);
             }
         }
 
@@ -1158,6 +1164,8 @@ namespace libOffset
         private int Transform(IFeatureClass InPutLayer, IFeatureClass TempLayer, out IFeatureClass OutPutLayer)
         {
             OutPutLayer = null;
+            IFeatureCursor pFeaCur = null;
+            IFeatureCursor ifeatCursor = null;
             try
             {
                 long index = 0;
@@ -1168,7 +1176,7 @@ namespace libOffset
                     return 1;
                 }
 
-                IFeatureCursor pFeaCur = InPutLayer.Search(null, false);
+                pFeaCur = InPutLayer.Search(null, false);
                 IFeature pLyFea = pFeaCur.NextFeature();
 
                 esriGeometryType geoTyp = pLyFea.Shape.GeometryType;
@@ -1176,7 +1184,7 @@ namespace libOffset
                 IFeatureBuffer featureBuffer = TempLayer.CreateFeatureBuffer();
                 IFeature pFea = featureBuffer as IFeature;
 
-                IFeatureCursor ifeatCursor = TempLayer.Insert(true);
+                ifeatCursor = TempLayer.Insert(true);
 
 
                 while (pLyFea != null)
@@ -1191,7 +1199,6 @@ namespace libOffset
 
                     pLyFea = pFeaCur.NextFeature();
                 }
-                if (System.Runtime.InteropServices.Marshal.IsComObject(pFeaCur)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeaCur);
                 OutPutLayer = TempLayer;
                 return 1;
             }
@@ -1199,6 +1206,11 @@ namespace libOffset
             catch
             {
                 return 0;
+            }
+            finally
+            {
+                if (pFeaCur != null && System.Runtime.InteropServices.Marshal.IsComObject(pFeaCur)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeaCur);
+                if (ifeatCursor != null && System.Runtime.InteropServices.Marshal.IsComObject(ifeatCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ifeatCursor);
             }
         }
 

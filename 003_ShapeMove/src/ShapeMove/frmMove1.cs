@@ -431,9 +431,9 @@ namespace ShapeMove
                 return;
             }
 
-            if (pgeo.Shape.GeometryType == esriGeometryType.esriGeometryPoint)
+            if (pgeo.Shape.GeometryType == esriGeometryType.esriGeometryPoint || pgeo.Shape.GeometryType == esriGeometryType.esriGeometryMultipoint)
             {
-                IPoint pPoint = pgeo.Shape as IPoint;
+                IGeometry pPoint = pgeo.Shape;
                 ITransform2D pTransform = pPoint as ITransform2D;
                 pTransform.Scale(pOri, K1, K2);
                 pTransform.Move(A, B);
